@@ -1,0 +1,39 @@
+using Explorers.GameLogic.Runner.Agents;
+using elbeRo.Attributes;
+using UnityEngine;
+
+namespace Explorers.GameLogic.Runner.Cells.Behaviours
+{
+    [AddComponentMenu("Blocking")]
+    public class BlockingCellBehaviour : AbstractCellBehaviour, IAgentIdentity
+    {
+        [SerializeField, EnumFlagMask]
+        ControllerSelection who = ControllerSelection.Any;
+
+        [SerializeField, Header("If this is false, it deals 1 damage instead")]
+        bool killsInstantly = true;
+
+        public ControllerSelection Who
+        {
+            get { return who; }
+        }
+
+        public bool KillsInstantly
+        {
+            get { return killsInstantly; }
+        }
+        
+        /// <summary>
+        /// The agent always dies. The kill-instantly setting is not read here.
+        /// </summary>
+        public override void OnCellEnter(AbstractRunnerController controller)
+        {
+            base.OnCellEnter(controller);
+
+            if (AbstractCellBehaviour.CheckIdentity(controller, this))
+            {
+                controller.Death();
+            }
+        }
+    }
+}

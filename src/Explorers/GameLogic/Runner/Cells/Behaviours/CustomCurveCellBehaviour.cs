@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Explorers.GameLogic.Runner.Cells.Behaviours
+{
+    [AddComponentMenu("Custom Curve")]
+    public class CustomCurveCellBehaviour : AbstractCurveCellBehaviour
+    {
+    }
+}
