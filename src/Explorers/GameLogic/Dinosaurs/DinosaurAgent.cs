@@ -3,7 +3,6 @@
 using elbeRo.AssetVerifier.Attributes;
 using Explorers.Camera;
 using Explorers.Input;
-using Explorers.Tracking;
 using Explorers.UI.Menus;
 
 using elbeRo.Attributes;

@@ -6,7 +6,6 @@ using elbeRo.Attributes;
 using elbeRo.Database;
 using elbeRo.Extensions;
 using elbeRo.Pooling;
-using elbeRo.Update;
 
 namespace Explorers.GameLogic.Facts
 {

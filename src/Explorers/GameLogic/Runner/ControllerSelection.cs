@@ -9,6 +9,7 @@ namespace Explorers.GameLogic.Runner
 	public enum ControllerSelection
 	{
 		Player = 1 << 0, 
-		Enemy  = 1 << 1
+		Enemy  = 1 << 1,
+		Any    = Player | Enemy
 	}
 }

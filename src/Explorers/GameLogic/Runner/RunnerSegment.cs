@@ -1,4 +1,3 @@
-using Explorers.GameLogic.Effects;
 using Explorers.GameLogic.Runner.Agents;
 using Explorers.GameLogic.Runner.Agents.Vehicles;
 using Explorers.GameLogic.Runner.Cells.Behaviours;

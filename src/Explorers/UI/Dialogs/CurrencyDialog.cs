@@ -1,6 +1,5 @@
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Extensions;
-using elbeRo.Numerics;
 using elbeRo.Singleton;
 using Explorers.GameLogic.BaseUpgrades;
 using Explorers.GameLogic.Player;

@@ -1,6 +1,5 @@
 using elbeRo.UI.Window;
 using UnityEngine;
-using elbeRo.Services.Input;
 using Logger = Explorers.GameLogic.Services.Logging.Logger;
 
 namespace Explorers.UI.Menus

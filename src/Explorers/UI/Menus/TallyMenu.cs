@@ -4,14 +4,12 @@ using Explorers.GameLogic;
 using Explorers.GameLogic.BaseUpgrades;
 using Explorers.GameLogic.Minigames;
 using Explorers.GameLogic.Runner;
-using Explorers.GameLogic.Services.Localization;
 using Explorers.GameLogic.Services.Logging;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.General;
 using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using Coroutine = elbeRo.General.Coroutine;
 

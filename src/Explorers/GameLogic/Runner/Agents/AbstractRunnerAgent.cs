@@ -4,12 +4,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using elbeRo.Values;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Attributes;
 using Explorers.GameLogic.Runner.Cells.Behaviours;
 using Explorers.Input;
-using Explorers.GameLogic.Runner.Cells.Checkpoints;
 using elbeRo.Audio;
 using Coroutine = elbeRo.General.Coroutine;
 

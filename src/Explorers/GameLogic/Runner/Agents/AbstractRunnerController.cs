@@ -1,7 +1,5 @@
 using Explorers.GameLogic.Runner.Cells;
 using Explorers.GameLogic.Runner.Cells.Behaviours;
-using Explorers.GameLogic.Runner.Cells.Checkpoints;
-using Explorers.GameLogic.Runner.Powerups;
 using elbeRo.General;
 using elbeRo.Pooling;
 using elbeRo.Singleton;

@@ -1,7 +1,6 @@
 using Explorers.Input;
 using elbeRo.Attributes;
 using elbeRo.Singleton;
-using elbeRo.Values;
 using UnityEngine;
 
 namespace Explorers.GameLogic.Runner.Agents

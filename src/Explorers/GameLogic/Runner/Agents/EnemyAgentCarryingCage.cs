@@ -1,6 +1,5 @@
 using elbeRo.Audio;
 using UnityEngine;
-using Explorers.GameLogic.Diagnostics;
 using Explorers.GameLogic.Dinosaurs;
 using Explorers.GameLogic.Player;
 using Explorers.GameLogic.Runner.Agents.Vehicles;
@@ -10,7 +9,6 @@ using Explorers.UI.Menus;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Pooling;
 using elbeRo.General;
-using elbeRo.Logic;
 using elbeRo.Singleton;
 using UnityEngine.EventSystems;
 using AudioSettings = Explorers.GameLogic.Audio.AudioSettings;

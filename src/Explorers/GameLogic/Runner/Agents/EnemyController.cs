@@ -3,7 +3,6 @@ using Explorers.GameLogic.Player;
 using Explorers.GameLogic.Runner.Agents.Vehicles;
 using Explorers.GameLogic.Runner.Cells;
 using elbeRo.Pooling;
-using elbeRo.Logic;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Explorers.GameLogic.Runner.Agents;
 using Explorers.GameLogic.Runner.Cells.Behaviours;
 using UnityEngine;
-using UnityEngine.Profiling;
 
 namespace Explorers.GameLogic.Runner.Cells
 {

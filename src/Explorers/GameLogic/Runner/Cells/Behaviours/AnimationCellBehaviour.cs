@@ -1,3 +1,4 @@
+using Explorers.GameLogic.Runner.Agents;
 using UnityEngine;
 
 namespace Explorers.GameLogic.Runner.Cells.Behaviours

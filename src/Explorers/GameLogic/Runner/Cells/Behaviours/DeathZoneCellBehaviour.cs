@@ -1,7 +1,6 @@
 using UnityEngine;
 using Explorers.Camera;
 using UnityEngine.EventSystems;
-using UnityEngine.Serialization;
 using Explorers.GameLogic.Runner.Agents;
 
 namespace Explorers.GameLogic.Runner.Cells.Behaviours
