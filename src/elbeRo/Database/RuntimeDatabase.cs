@@ -47,6 +47,14 @@ namespace elbeRo.Database
             return true;
         }
 
+        /// <summary>
+        /// False when the record is not in the database.
+        /// </summary>
+        public bool Remove(RecordType record)
+        {
+            return records.Remove(record);
+        }
+
         public RecordType FindFirst(Predicate<RecordType> predicate)
         {
             return records.Find(predicate);
