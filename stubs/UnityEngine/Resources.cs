@@ -57,6 +57,14 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
+			// Assets of the old run count as destroyed, so nothing keeps using a stale copy.
+			foreach (Object asset in cache.Values)
+			{
+				if ((object)asset != null)
+				{
+					asset.destroyed = true;
+				}
+			}
 			cache.Clear();
 		}
 	}

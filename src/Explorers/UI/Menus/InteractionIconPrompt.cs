@@ -27,7 +27,7 @@ namespace Explorers.UI.Menus
             {
                 if (tween == null)
                 {
-                    tween = GetComponentInChildren<AbstractTransition>();
+                    tween = GetComponentInChildren<AbstractTransition>(true);
                 }
                 return tween;
             }
