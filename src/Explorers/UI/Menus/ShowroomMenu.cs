@@ -9,7 +9,6 @@ using elbeRo.UI.UGUI;
 using elbeRo.UI.Window;
 using elbeRo.Utilities;
 using UnityEngine;
-using Logger = Explorers.GameLogic.Services.Logging.Logger;
 using Explorers.UI.Dialogs;
 using elbeRo.UI.Transition;
 

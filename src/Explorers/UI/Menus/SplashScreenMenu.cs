@@ -1,6 +1,5 @@
 using elbeRo.UI.Window;
 using UnityEngine;
-using Logger = Explorers.GameLogic.Services.Logging.Logger;
 
 namespace Explorers.UI.Menus
 {

@@ -4,7 +4,6 @@ using Explorers.GameLogic;
 using Explorers.GameLogic.BaseUpgrades;
 using Explorers.GameLogic.Minigames;
 using Explorers.GameLogic.Runner;
-using Explorers.GameLogic.Services.Logging;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.General;
 using elbeRo.StateMachine;

@@ -11,7 +11,6 @@ using elbeRo.Pooling;
 using elbeRo.General;
 using elbeRo.Singleton;
 using UnityEngine.EventSystems;
-using AudioSettings = Explorers.GameLogic.Audio.AudioSettings;
 
 namespace Explorers.GameLogic.Runner.Agents
 {
