@@ -19,6 +19,7 @@ using Explorers.GameLogic.Items;
 using Explorers.GameLogic.Quests;
 using Explorers.GameLogic.World;
 using Explorers.GameLogic.World.Base;
+using Explorers.UI.Menus;
 
 namespace Explorers.GameLogic.Player
 {
@@ -27,8 +28,8 @@ namespace Explorers.GameLogic.Player
 	/// <summary>
 	/// The player on this device, a scene component. On start it loads its record from the
 	/// PlayerPrefs key "PlayerRecord" (a new record when there is none or it does not parse) and
-	/// initializes the enclosures, dinosaurs, base and quests with it. Every change is saved at
-	/// once, and again when the application quits.
+	/// initializes the enclosures, dinosaurs, base and quests with it, then shows the HUD. Every
+	/// change is saved at once, and again when the application quits.
 	/// </summary>
 	[AddComponentMenu("Explorers/GameLogic/Player/Local Player")]
 	public sealed class LocalPlayer : MonoBehaviour, IPlayer
@@ -90,6 +91,9 @@ namespace Explorers.GameLogic.Player
 
 			IsInitialized = true;
 			Save();
+
+			// The first window shown hides the splash screen.
+			HUDMenu.Instance.Activate();
 		}
 
 		private void OnApplicationQuit()

@@ -1,19 +1,26 @@
 using System.Collections.Generic;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Pooling;
+using Explorers.GameLogic.Player;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Explorers.UI.Menus
 {
     /// <summary>
     /// The base's HUD. It holds the tap prompts over the world objects that can be interacted
-    /// with, such as the dinosaurs and the base.
+    /// with, such as the dinosaurs and the base, and shows the player's credits. It starts active
+    /// in the scene so that it wakes and registers as Instance, then hides itself until the
+    /// local player, once initialized, activates it.
     /// </summary>
     [AddComponentMenu("Explorers/UI/Menus/UI: HUD Menu")]
     public class HUDMenu : AbstractMenuSingleton<HUDMenu>
     {
         [SerializeField, VerifyNotNull] private GameObject interactionPromptContainer = null;
         [SerializeField, VerifyNotNull] private InteractionIconPrompt interactionPromptPrefab = null;
+        [SerializeField, VerifyNotNull] private Text coinAmount = null;
+        [SerializeField, VerifyNotNull] private Text bluePrintAmount = null;
+        [SerializeField, VerifyNotNull] private Text glowingFruitAmount = null;
 
         private readonly Dictionary<Transform, InteractionIconPrompt> interactionPrompts = new Dictionary<Transform, InteractionIconPrompt>();
 
@@ -21,6 +28,38 @@ namespace Explorers.UI.Menus
         /// The parent of every interaction prompt, also of those the runner's cage carriers show.
         /// </summary>
         public GameObject InteractionPromptContainer => interactionPromptContainer;
+
+        protected override void OnAwake()
+        {
+            base.OnAwake();
+            cachedGameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// Shows every currency's credits and follows their changes while the HUD is shown.
+        /// </summary>
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            foreach (Currency currency in new[] { Currency.Coins, Currency.BluePrints, Currency.GlowingFruits })
+            {
+                int credits;
+                LocalPlayer.Instance.Record.Credits.TryGetValue(currency, out credits);
+                HandleCurrencyChanged(currency, credits);
+            }
+            LocalPlayer.Instance.OnCurrencyChanged += HandleCurrencyChanged;
+        }
+
+        private void OnDisable()
+        {
+            LocalPlayer.Instance.OnCurrencyChanged -= HandleCurrencyChanged;
+        }
+
+        private void HandleCurrencyChanged(Currency currency, int credits)
+        {
+            Text amount = currency == Currency.Coins ? coinAmount : currency == Currency.BluePrints ? bluePrintAmount : glowingFruitAmount;
+            amount.text = credits.ToString();
+        }
 
         /// <summary>
         /// Objects register on every enable, so a transform that already has a prompt keeps it.
