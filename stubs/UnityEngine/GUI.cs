@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: immediate-mode GUI (GUI, GUILayout, their scopes, options,
 // styles and skin). Nothing is drawn: each OnGUI pass records what it showed ("label: X",
 // "button: Y"), and a button clicked by the host (StandIn.ClickGui) returns true once in the
-// next pass. Layout options and styles have no effect.
+// next pass ("label#n" clicks the n-th button with that label in the pass). Layout options and
+// styles have no effect.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,7 @@ namespace UnityEngine
 		private static List<string> currentPass = new List<string>();
 		private static List<string> lastPass = new List<string>();
 		private static string pendingClick;
+		private static int pendingIndex;
 		private static GUISkin currentSkin;
 
 		/// <summary>Tint for the following controls.</summary>
@@ -31,7 +33,14 @@ namespace UnityEngine
 			pendingClick = null;
 		}
 
-		internal static void StandInClick(string label) => pendingClick = label;
+		/// <summary>"label#n" (n from 1) is the n-th button with that label in a pass, else the first.</summary>
+		internal static void StandInClick(string label)
+		{
+			int hash = label.LastIndexOf('#');
+			bool indexed = hash > 0 && int.TryParse(label.Substring(hash + 1), out pendingIndex) && pendingIndex > 0;
+			pendingClick = indexed ? label.Substring(0, hash) : label;
+			pendingIndex = indexed ? pendingIndex : 1;
+		}
 
 		internal static void StandInReset()
 		{
@@ -46,7 +55,7 @@ namespace UnityEngine
 		/// <summary>True when the host clicked this label; the click is used up.</summary>
 		internal static bool TakeClick(string text)
 		{
-			if (pendingClick == null || pendingClick != text)
+			if (pendingClick == null || pendingClick != text || --pendingIndex > 0)
 			{
 				return false;
 			}

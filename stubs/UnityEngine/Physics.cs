@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine: Physics with box colliders in world space (no physics engine).
 // Raycasts test the enabled box colliders of active objects; each fixed step sends
-// OnTriggerEnter to both objects when two colliders start to overlap and one of them is a
-// trigger or belongs to a Rigidbody. Boxes are axis aligned: a rotated box counts as the box
-// around it.
+// OnTriggerEnter to both objects when two colliders start to overlap, one of them is a trigger
+// and one of them belongs to a Rigidbody (as Unity: two colliders without one never meet).
+// Boxes are axis aligned: a rotated box counts as the box around it.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -141,7 +141,7 @@ namespace UnityEngine
 						continue;
 					}
 					Rigidbody bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
-					if ((bodyA != null && bodyA == bodyB) || !(a.isTrigger || b.isTrigger || bodyA != null || bodyB != null))
+					if ((bodyA != null && bodyA == bodyB) || !(a.isTrigger || b.isTrigger) || (bodyA == null && bodyB == null))
 					{
 						continue;
 					}

@@ -1,8 +1,11 @@
 namespace Explorers.Debugging {
     using Explorers.GameLogic.Quests;
+    using Explorers.GameLogic.Quests.Events;
+    using Explorers.GameLogic.Quests.Goals;
     using Explorers.GameLogic.Quests.Records;
     using Explorers.GameLogic.Runner;
     using elbeRo.Debugging.Console;
+    using elbeRo.EventSystems;
     using elbeRo.Singleton;
 
     using Debug = UnityEngine.Debug;
@@ -27,7 +30,7 @@ namespace Explorers.Debugging {
         public override void OnGUI() {
             // The whole tab is skipped outside a run, because every section reads the runner's
             // score module.
-            if (RunnerManager.Instance != null) {
+            if (RunnerManager.Instance != null && RunnerManager.Instance.IsInitialized) {
                 if (GUILayout.Button("Start Random Quest")) {
                     RunnerManager.Instance.ScoreModule.StartRandomQuest();
                 }
@@ -81,7 +84,29 @@ namespace Explorers.Debugging {
             }
         }
 
+        /// <summary>
+        /// Succeeds every goal of the quest, then tells its views and the game what a goal
+        /// finished in play tells them (see QuestController.ReportProgress): changed, then
+        /// succeeded.
+        /// </summary>
         private void FinishQuest(QuestController questController) {
+            QuestRecord record = questController.Record;
+            foreach (AbstractQuestGoal goal in record.Settings.Goals) {
+                QuestGoalRecord goalRecord;
+                if (record.TryGetGoalRecord(goal, out goalRecord)) {
+                    goalRecord.Succeed();
+                }
+            }
+
+            for (int i = 0; i < questController.NumView; i++) {
+                questController.GetViewAt(i).OnQuestChanged();
+            }
+            EventSystem.Instance.SendEvent((QuestChangedEvent @event) => @event.Quest = questController);
+
+            for (int i = 0; i < questController.NumView; i++) {
+                questController.GetViewAt(i).OnQuestSucceeded();
+            }
+            EventSystem.Instance.SendEvent((QuestSucceeded @event) => @event.Quest = questController);
         }
     }
 }

@@ -338,6 +338,12 @@ namespace Explorers.GameLogic.Runner
             if (@event.Quest == activeQuest)
             {
                 TrackQuestScore();
+                // The quest's own rewards go to the player at once, without the score modifiers.
+                for (int i = 0; i < activeQuest.Record.Settings.NumRewards; i++)
+                {
+                    QuestReward reward = activeQuest.Record.Settings.GetRewardAt(i);
+                    LocalPlayer.Instance.AddCredits(reward.Currency, reward.Amount);
+                }
                 AddFinishedQuest(activeQuest);
                 // Starts a new quest straight away, so a run always moves on to the next quest
                 // after each success.

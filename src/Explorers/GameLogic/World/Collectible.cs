@@ -30,12 +30,12 @@ namespace Explorers.GameLogic.World
         {
             CollectibleRecord = collectibleRecord;
 
-            // The auto-collect callback runs on completion, including when killed, so Collect may
-            // run from the kill.
+            // The auto-collect callback runs on completion; a kill (the object going back to the
+            // pool, after its record was cleared) collects nothing.
             if (collectibleRecord.AutoCollect)
             {
                 collectCoroutine = elbeRo.General.Coroutine.Create(WaitAndCollect(3f), true, null);
-                collectCoroutine.OnJobComplete += (bool wasKilled) => { Collect(); };
+                collectCoroutine.OnJobComplete += (bool wasKilled) => { if (!wasKilled) { Collect(); } };
             }
         }
 

@@ -26,19 +26,5 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
 			}
 			enemyController = new EnemyController(enemy, Cell.Coordinates, cellOffset);
 		}
-
-		/// <summary>
-		/// The spawned enemy is outside the cell's own coordinates, so it must be shifted by the
-		/// same offset when the grid recenters.
-		/// </summary>
-		public override void OnCellSnapBack(Coordinates gridOffset)
-		{
-			base.OnCellSnapBack(gridOffset);
-
-			if (enemyController != null && enemyController.EnemyAgent != null)
-			{
-				enemyController.EnemyAgent.transform.position += gridOffset.ToVector3();
-			}
-		}
 	}
 }

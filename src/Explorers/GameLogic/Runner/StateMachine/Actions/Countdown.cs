@@ -5,7 +5,8 @@ using UnityEngine;
 namespace Explorers.GameLogic.Runner.StateMachine.Actions
 {
     /// <summary>
-    /// Shows the countdown and holds the state until it calls back.
+    /// Shows the countdown and holds the state until it calls back. Left earlier (the player exits),
+    /// the countdown is hidden.
     /// </summary>
     [AddComponentMenu("Explorers/Runner/Runner: Countdown")]
     public sealed class Countdown : AbstractBlockingAction
@@ -18,6 +19,16 @@ namespace Explorers.GameLogic.Runner.StateMachine.Actions
 
             IsFinished = false;
             CountdownDialog.Instance.Show(() => { IsFinished = true; }, seconds);
+        }
+
+        public override void OnStateExit()
+        {
+            base.OnStateExit();
+
+            if (!IsFinished)
+            {
+                CountdownDialog.Instance.Hide();
+            }
         }
     }
 }
