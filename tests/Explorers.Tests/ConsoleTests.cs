@@ -122,13 +122,13 @@ namespace Explorers.Tests
             GameHarness.Frames(0.5f);
             DinosaurRecord raptor = Record.Dinosaurs.Last();
             Assert.Equal((count + 1, "Raptor"), (Record.Dinosaurs.Count(), raptor.Settings.name));
-            Assert.NotNull(raptor.Controller);
-            DinosaurController controller = raptor.Controller;
+            GameObject model = raptor.Agent.gameObject;
+            Assert.True(model.activeInHierarchy);
 
             Gui("Kill#" + (count + 1));
             StandIn.Frame();
             Assert.Equal(count, Record.Dinosaurs.Count());
-            Assert.True(controller == null);
+            Assert.False(model.activeSelf);
         }
     }
 }

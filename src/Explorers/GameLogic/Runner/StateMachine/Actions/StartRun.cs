@@ -29,7 +29,7 @@ namespace Explorers.GameLogic.Runner.StateMachine.Actions
             runner.StartRun(vehicleDatabase.DefaultVehicle);
             runner.ScoreModule.StartRandomQuest();
             // Nothing moves until the countdown is over.
-            //x
+            runner.IsPaused = true;
 
             MenuManager.Instance.DeactivateMenuImmediately(HUDMenu.Instance);
             MenuManager.Instance.DeactivateMenuImmediately(TallyMenu.Instance);
