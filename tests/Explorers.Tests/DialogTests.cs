@@ -36,7 +36,7 @@ namespace Explorers.Tests
             Assert.Contains("text: 150", StandIn.Screen());
             GameHarness.Frames(1.1f);
             Assert.True(Vector3.Distance(new Vector3(300f, 300f, 0f), popup.transform.position) < 0.01f);
-            Assert.Equal((false, 0f), (popup.activeSelf, popup.GetComponent<CanvasGroup>().alpha));
+            Assert.False(popup.activeSelf);
             ScreenPopups.ShowScoreMessage(20, Vector3.zero, Vector3.one);
             Assert.Same(popup, StandIn.Find("ScorePopup(Clone)"));
             Assert.Equal(1f, popup.GetComponent<CanvasGroup>().alpha);

@@ -82,6 +82,7 @@ namespace Exploreres.UI.Shared
         {
             Go.killAllTweensWithTarget(cachedTransform);
             Go.killAllTweensWithTarget(cachedCanvasGroup);
+            cachedCanvasGroup.alpha = 1.0f;
         }
     }
 
