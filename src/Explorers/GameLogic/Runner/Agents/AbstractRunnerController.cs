@@ -125,8 +125,8 @@ namespace Explorers.GameLogic.Runner.Agents
                 currentCell.FireOnCellStay(this);
             }
 
-            // Check for Death
-            if (RunnerManager.Instance.PositionToCoordinates(agent.cachedTransform.position).Y < -15)
+            // Check for Death; a vehicle that is already dead stays down there and dies only once.
+            if (VehicleStatus != VehicleStatus.None && RunnerManager.Instance.PositionToCoordinates(agent.cachedTransform.position).Y < -15)
             {
                 Death();
             }
@@ -159,10 +159,14 @@ namespace Explorers.GameLogic.Runner.Agents
             VehicleStatus = VehicleStatus.Boosting;
             agent.Boost();
 
-            // When the timer ends, status goes back to Driving whatever it is by then.
+            // When the timer ends, status goes back to Driving unless the vehicle fell or died
+            // meanwhile.
             Coroutine.WaitForSeconds(GameSettings.BoostDuration, () =>
             {
-                VehicleStatus = VehicleStatus.Driving;
+                if (VehicleStatus == VehicleStatus.Boosting)
+                {
+                    VehicleStatus = VehicleStatus.Driving;
+                }
                 agent.EndBoost();
             });
         }
