@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using Explorers.GameLogic.Player;
+using Explorers.GameLogic.Quests;
+using Explorers.GameLogic.Runner;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -54,8 +56,28 @@ namespace Explorers.Tests
             StandIn.RunSeconds(seconds);
         }
 
+        /// <summary>
+        /// The runner and the quests are static and outlive a scene: a run a test left going is
+        /// cleared (its pickups paid to its own player, not to the next one), reset and shut down.
+        /// </summary>
+        private static void StopRunner()
+        {
+            RunnerManager runner = RunnerManager.Instance;
+            if (runner.ScoreModule != null && LocalPlayer.Instance)
+            {
+                runner.ScoreModule.ClearScore();
+            }
+            runner.Reset();
+            if (runner.IsInitialized)
+            {
+                runner.ShutDown();
+            }
+            QuestManager.Shutdown();
+        }
+
         private static void Load(string scene, bool untilInitialized)
         {
+            StopRunner();
             Environment.SetEnvironmentVariable("EXPLORERS_DATA_DIR", PrefsFolder);
             StandIn.Reset();
             SceneManager.LoadScene(scene);
