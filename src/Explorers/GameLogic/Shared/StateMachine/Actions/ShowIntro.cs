@@ -1,14 +1,13 @@
-using Explorers.GameLogic.Shared.StateMachine.Actions;
 using Explorers.UI.Dialogs;
 using UnityEngine;
 
-namespace Explorers.GameLogic.Runner.StateMachine.Actions
+namespace Explorers.GameLogic.Shared.StateMachine.Actions
 {
     /// <summary>
     /// Shows the intro of its type, which the dialog does only the first time, and holds the state
     /// until the dialog is closed.
     /// </summary>
-    [AddComponentMenu("Explorers/Runner/Runner: Show Intro")]
+    [AddComponentMenu("Explorers/Shared/Show Intro")]
     public sealed class ShowIntro : AbstractBlockingAction
     {
         [SerializeField] private IntroDialog.IntroDialogType introType = IntroDialog.IntroDialogType.RunnerIntro;
