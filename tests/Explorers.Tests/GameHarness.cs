@@ -58,15 +58,13 @@ namespace Explorers.Tests
 
         /// <summary>
         /// The runner and the quests are static and outlive a scene: a run a test left going is
-        /// cleared (its pickups paid to its own player, not to the next one), reset and shut down.
+        /// reset and shut down, and its pickups are dropped (the next player's start would else be
+        /// paid them).
         /// </summary>
         private static void StopRunner()
         {
             RunnerManager runner = RunnerManager.Instance;
-            if (runner.ScoreModule != null && LocalPlayer.Instance)
-            {
-                runner.ScoreModule.ClearScore();
-            }
+            runner.ScoreModule?.Pickups.Clear();
             runner.Reset();
             if (runner.IsInitialized)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using elbeRo.Audio;
-using Explorers.Camera;
 using Explorers.GameLogic;
 using Explorers.GameLogic.BaseUpgrades;
 using Explorers.GameLogic.Player;
@@ -119,7 +118,8 @@ namespace Explorers.Tests
             LocalPlayer.Instance.Record.RunnerHighScore = 1;
             float z = Position.z;
             GameHarness.Frames(1f);
-            Assert.InRange(Position.z - z, 50 * 0.2f - 0.5f, 50 * 0.2f + 0.5f);
+            // 50 fixed steps a second at RunnerSpeed 0.2.
+            Assert.InRange(Position.z - z, 9.5f, 10.5f);
             Assert.InRange(Runner.ScoreModule.GetScore(ScoreEventType.Distance), (int)Position.z - 1, (int)Position.z);
 
             DriveTo(23);
@@ -165,6 +165,7 @@ namespace Explorers.Tests
 
             StandIn.PressKey(KeyCode.W);
             GameHarness.Frames(0.1f);
+            float boostEnd = Time.time + GameSettings.BoostDuration;
             Assert.Equal(VehicleStatus.Boosting, Player.VehicleStatus);
             StandIn.PressKey(KeyCode.A);
             GameHarness.Frames(0.4f);
@@ -178,7 +179,8 @@ namespace Explorers.Tests
             StandIn.PressKey(KeyCode.LeftArrow);
             GameHarness.Frames(0.4f);
             Assert.Equal(0f, Position.x);
-            GameHarness.Frames(GameSettings.BoostDuration - 1.4f);
+            Assert.Equal(VehicleStatus.Boosting, Player.VehicleStatus);
+            GameHarness.Frames(boostEnd - Time.time);
             Assert.Equal(VehicleStatus.Driving, Player.VehicleStatus);
 
             StandIn.Swipe(new Vector2(500, 500), new Vector2(0, 300));
