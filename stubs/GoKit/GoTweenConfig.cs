@@ -52,20 +52,6 @@ public class GoTweenConfig
     }
 
     /// <summary>
-    /// Tweens the Transform's localPosition to endValue (by endValue when relative).
-    /// </summary>
-    public GoTweenConfig localPosition(Vector3 endValue, bool isRelative = false)
-    {
-        return add(target =>
-        {
-            Transform transform = (Transform)target;
-            Vector3 start = transform.localPosition;
-            Vector3 end = isRelative ? start + endValue : endValue;
-            return (progress, eased) => transform.localPosition = start + (end - start) * eased;
-        });
-    }
-
-    /// <summary>
     /// Tweens the RectTransform's anchoredPosition to endValue (by endValue when relative).
     /// </summary>
     public GoTweenConfig anchoredPosition(Vector2 endValue, bool isRelative = false)

@@ -5,8 +5,7 @@ namespace elbeRo.UI.Transition
 {
 	/// <summary>
 	/// Slides the element between its shown position (where it is placed) and a hidden position
-	/// hiddenOffset away from it. It starts hidden. UI elements move by anchoredPosition, others
-	/// by localPosition.
+	/// hiddenOffset away from it. It starts hidden. It moves a UI element by its anchoredPosition.
 	/// </summary>
 	public class PositionTransition : AbstractTransition
 	{
@@ -24,23 +23,8 @@ namespace elbeRo.UI.Transition
 
 		private Vector3 Position
 		{
-			get
-			{
-				RectTransform rectTransform = transform as RectTransform;
-				return rectTransform ? (Vector3)rectTransform.anchoredPosition : transform.localPosition;
-			}
-			set
-			{
-				RectTransform rectTransform = transform as RectTransform;
-				if (rectTransform)
-				{
-					rectTransform.anchoredPosition = value;
-				}
-				else
-				{
-					transform.localPosition = value;
-				}
-			}
+			get { return ((RectTransform)transform).anchoredPosition; }
+			set { ((RectTransform)transform).anchoredPosition = value; }
 		}
 
 		#endregion
@@ -70,15 +54,7 @@ namespace elbeRo.UI.Transition
 				}
 			});
 
-			if (transform is RectTransform)
-			{
-				config.anchoredPosition(target, false);
-			}
-			else
-			{
-				config.localPosition(target, false);
-			}
-
+			config.anchoredPosition(target, false);
 			Go.to(transform, duration, config);
 		}
 
