@@ -98,7 +98,7 @@ namespace Explorers.Tests
         }
 
         [Fact]
-        public void PlayerTab_AddsAndRemovesCurrencies_DeletesSaveAndPrefs()
+        public void PlayerTab_AddsAndRemovesCurrencies_DeletesSaveAndPrefsForGood()
         {
             GameHarness.Start();
             Gui("Player", "Add 100 Coins", "Add 100 Coins", "Remove 100 Coins", "Add 1 Blue Prints", "Add 1 Glowing Fruits", "Remove 1 Glowing Fruits");
@@ -111,6 +111,9 @@ namespace Explorers.Tests
             PlayerPrefs.SetString("Other", "x");
             Gui("Add 100 Coins", "Delete Player Data");
             Assert.False(PlayerPrefs.HasKey("PlayerRecord") || PlayerPrefs.HasKey("Other"));
+
+            GameHarness.Restart();
+            Assert.Empty(Record.Credits);
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace Explorers.Tests
             Load(scene, untilInitialized);
         }
 
-        /// <summary>Quits the game (it saves) and starts the scene again on the same PlayerPrefs, as a restart of the host.</summary>
+        /// <summary>Quits the game and starts the scene again on the same PlayerPrefs, as a restart of the host.</summary>
         public static void Restart(string scene = "Main")
         {
             StandIn.Quit();

@@ -123,7 +123,7 @@ namespace Explorers.Tests
             GameHarness.Frames(1f);
             Assert.Null(StandIn.Find("ScoreContainer"));
             string[] names = Enumerable.Range(1, 6).Select(i => StandIn.Find("Rank" + i).GetComponentsInChildren<Text>()[0].text).ToArray();
-            Assert.Equal(new[] { "Rex", "Dr. Sattler", "Muldoon", "You", "Nedry", "Hammond" }, names);
+            Assert.Equal(new[] { "Mia", "Jonas", "Priya", "You", "Tom", "Lena" }, names);
             Assert.Equal("3000", StandIn.Find("Rank4").GetComponentsInChildren<Text>()[1].text);
             Assert.Equal(Color.yellow, StandIn.Find("Rank4").GetComponentInChildren<Text>().color);
             Assert.Equal(Color.white, StandIn.Find("Rank3").GetComponentInChildren<Text>().color);

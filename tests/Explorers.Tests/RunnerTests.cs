@@ -9,6 +9,9 @@ using Explorers.GameLogic.Quests;
 using Explorers.GameLogic.Runner;
 using Explorers.GameLogic.Runner.Agents;
 using Explorers.GameLogic.Runner.Cells;
+using Explorers.GameLogic.Runner.Pickups;
+using Explorers.UI;
+using Exploreres.UI.Shared;
 using Explorers.UI.Dialogs;
 using UnityEngine;
 using UnityEngine.UI;
@@ -252,6 +255,26 @@ namespace Explorers.Tests
             StandIn.Tap("ExitButton");
             GameHarness.Frames(0.1f);
             Assert.Equal(credits + 11, Credits(Currency.Coins));
+        }
+
+        [Fact]
+        public void PickupPopupsStartWhereThePickupAppearsOnScreen()
+        {
+            StartRun();
+            Pickup[] pickups = LevelObjects().SelectMany(t => t.GetComponentsInChildren<Pickup>()).OrderBy(p => p.transform.position.x).ToArray();
+            Assert.True(PopupStart(pickups.First()).x < PopupStart(pickups.Last()).x);
+        }
+
+        /// <summary>Where the score popup of the pickup starts: on the popup layer, where the pickup appears on screen.</summary>
+        private static Vector3 PopupStart(Pickup pickup)
+        {
+            List<ScorePopup> shown = ScreenPopups.Instance.GetComponentsInChildren<ScorePopup>().ToList();
+            Runner.ScoreModule.TrackPickup(pickup);
+            Vector3 start = ScreenPopups.Instance.GetComponentsInChildren<ScorePopup>().Single(popup => !shown.Contains(popup)).transform.position;
+            Vector3 viewport = UnityEngine.Camera.main.WorldToViewportPoint(pickup.transform.position);
+            Vector3 expected = ScreenPopups.Instance.transform.TransformPoint(new Vector3((viewport.x - 0.5f) * 1920f, (viewport.y - 0.5f) * 1080f, 0f));
+            Assert.True(Vector3.Distance(expected, start) < 0.01f, expected + " " + start);
+            return start;
         }
 
         [Fact]

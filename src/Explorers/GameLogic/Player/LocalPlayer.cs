@@ -29,7 +29,7 @@ namespace Explorers.GameLogic.Player
 	/// The player on this device, a scene component. On start it loads its record from the
 	/// PlayerPrefs key "PlayerRecord" (a new record when there is none or it does not parse) and
 	/// initializes the enclosures, dinosaurs, base and quests with it, then shows the HUD. Every
-	/// change is saved at once, and again when the application quits.
+	/// change is saved at once, so a reset of the saved record lasts until the next change.
 	/// </summary>
 	[AddComponentMenu("Explorers/GameLogic/Player/Local Player")]
 	public sealed class LocalPlayer : MonoBehaviour, IPlayer
@@ -94,11 +94,6 @@ namespace Explorers.GameLogic.Player
 
 			// The first window shown hides the splash screen.
 			HUDMenu.Instance.Activate();
-		}
-
-		private void OnApplicationQuit()
-		{
-			Save();
 		}
 
 		#endregion
