@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using elbeRo.Database;
 using elbeRo.EventSystems;
 using elbeRo.GameObjectStateMachine;
@@ -159,9 +158,6 @@ namespace Explorers.Tests
             GameObject dinosaur = StandIn.Find("Triceratops(Clone)");
             Assert.Equal("TriceratopsSkin", dinosaur.GetComponentInChildren<SkinnedMeshRenderer>().materials[0].mainTexture.name);
             Assert.NotNull(StandIn.Find("TriceratopsIdle"));
-            FieldInfo running = typeof(GameObjectRuntime).GetField("running", BindingFlags.Instance | BindingFlags.NonPublic);
-            Vector3 destination = (Vector3)((StateMachineController)running.GetValue(dinosaur.GetComponent<GameObjectRuntime>())).GetParameter("Destination");
-            Assert.InRange(Vector3.Distance(destination, dinosaur.transform.position), 0.001f, 8f);
 
             GameHarness.Restart();
             Assert.NotNull(StandIn.Find("Triceratops(Clone)"));

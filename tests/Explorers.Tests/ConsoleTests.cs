@@ -80,8 +80,12 @@ namespace Explorers.Tests
         }
 
         [Fact]
-        public void QuestsTab_StartsRandomQuest_FinishSucceedsAllGoalsAndTheNextQuestStarts()
+        public void QuestsTab_IsEmptyOutsideARun_StartsRandomQuest_FinishSucceedsAllGoalsAndTheNextQuestStarts()
         {
+            GameHarness.Start();
+            Gui("Quests");
+            Assert.DoesNotContain("button: Start Random Quest", StandIn.Screen());
+
             RunnerManager runner = StartRun();
             QuestController first = runner.ScoreModule.ActiveQuest;
             Gui("Quests", "Start Random Quest");

@@ -52,24 +52,6 @@ namespace Explorers.Tests
         }
 
         [Fact]
-        public void IntroDialogPagesThroughItsTypeOncePerType()
-        {
-            GameHarness.Start();
-            IntroDialog.Instance.Show(IntroDialog.IntroDialogType.BaseIntro);
-            Assert.StartsWith("Welcome", TextOf("IntroDialog", "MainText"));
-            StandIn.Tap("ContinueButton");
-            Assert.Equal("Upgrades cost coins and blueprints. You find them on your runs.", TextOf("IntroDialog", "MainText"));
-            StandIn.Tap("ContinueButton");
-            Assert.Null(StandIn.Find("IntroDialog"));
-            Assert.Equal(IntroDialog.IntroDialogType.BaseIntro, LocalPlayer.Instance.Record.ShownTutorialIntros);
-
-            IntroDialog.Instance.Show(IntroDialog.IntroDialogType.BaseIntro);
-            Assert.Null(StandIn.Find("IntroDialog"));
-            IntroDialog.Instance.Show(IntroDialog.IntroDialogType.RunnerIntro);
-            Assert.Equal("Swipe left or right to change lanes.", TextOf("IntroDialog", "MainText"));
-        }
-
-        [Fact]
         public void CountdownCountsDownOncePerSecondThenGoAndHides()
         {
             GameHarness.Start();

@@ -80,6 +80,16 @@ namespace Explorers.Tests
         }
 
         [Fact]
+        public void Rect3D_HoldsCopiesOfItsRectAndRotation()
+        {
+            var rect = new Rect(1f, 2f, 3f, 4f);
+            var rect3D = new Rect3D(rect, Quaternion.Euler(0f, 90f, 0f));
+            rect.x = 5f;
+            Assert.Equal(new Rect(1f, 2f, 3f, 4f), rect3D.rect);
+            Assert.Equal(Quaternion.Euler(0f, 90f, 0f), rect3D.rotation);
+        }
+
+        [Fact]
         public void Footsteps_PlayTheGroundsEffectOnceWhenAFootLands()
         {
             StandIn.Reset();

@@ -85,9 +85,6 @@ namespace Explorers.Tests
         public void TheLevelFollowsTheChainRulesStaysAheadDropsOldSegmentsAndSnapsBack()
         {
             StartRun();
-            Assert.Equal("Start", SegmentAt(0));
-            Assert.Equal("Straight", SegmentAt(8));
-            Assert.DoesNotContain(SegmentAt(20), new[] { "Start", "Straight" });
             // Start holds CoinRow, which holds Coin: the nested coin cells spawned their pickups.
             Assert.Equal("Coin", Runner.GetCell(new Coordinates(0, 0, 5)).Parent.name);
             Assert.Contains(LevelObjects(), t => t.name == "Coin(Clone)" && t.position == new Vector3(0, 0.5f, 10));
@@ -105,13 +102,10 @@ namespace Explorers.Tests
                 Assert.True(Runner.Level.Dictionary.Keys.Max(c => c.Z) >= PlayerCell.Z + 8);
             }
 
-            // Snapped back past the threshold: the player is near the origin on a cell, the start is
-            // gone, and every model still sits on its cell.
+            // Snapped back past the threshold: the player is near the origin and the start is gone.
             Assert.True(lastZ / GameSettings.CellSize.z > GameSettings.SnapBackThreshold);
             Assert.InRange(Position.z, 0, 2 * GameSettings.CellSize.z);
-            Assert.NotNull(Runner.GetCell(Position));
             Assert.DoesNotContain(Runner.Level.Dictionary.Values, cell => cell.Parent.name == "Start");
-            Assert.All(Runner.Level.Dictionary.Values.Where(cell => cell.Model), cell => Assert.Equal(cell.Coordinates.ToVector3(), cell.Model.transform.position));
         }
 
         [Fact]

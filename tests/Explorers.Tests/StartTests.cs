@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using elbeRo.Database;
 using Explorers.GameLogic.Dinosaurs;
 using Explorers.GameLogic.Facts;
@@ -66,7 +64,7 @@ namespace Explorers.Tests
         }
 
         [Fact]
-        public void AnUnknownAssetIdIsLeftEmptyAndAnUnreadableRecordIsReplaced()
+        public void AnUnknownAssetIdIsLeftEmpty()
         {
             GameHarness.Start();
             LocalPlayer.Instance.AddCredits(Currency.Coins, 7);
@@ -77,22 +75,6 @@ namespace Explorers.Tests
             GameHarness.Restart();
             Assert.Null(LocalPlayer.Instance.Record.Dinosaurs.FindFirst(d => true).Settings);
             Assert.Contains("text: 7", StandIn.Screen());
-
-            StandIn.Quit();
-            PlayerPrefs.SetString("PlayerRecord", "{\"credits\": [");
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(log);
-            try
-            {
-                GameHarness.Restart();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("Warning: The saved player record could not be read", log.ToString());
-            Assert.Empty(LocalPlayer.Instance.Record.Credits);
         }
 
         private static T Asset<T>(string id) where T : IdAsset

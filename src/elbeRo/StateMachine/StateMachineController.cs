@@ -29,10 +29,6 @@ namespace elbeRo.StateMachine
 		private State current;
 		private bool busy;
 		private Queue<string> pendingTriggers;
-		/// <summary>
-		/// The value type of each parameter, as its users read or write it.
-		/// </summary>
-		private Dictionary<string, Type> parameterTypes;
 
 		#endregion
 
@@ -46,11 +42,6 @@ namespace elbeRo.StateMachine
 		public IStateMachineRuntime Runtime { get; private set; }
 
 		public bool IsRunning { get; private set; }
-
-		private Dictionary<string, Type> ParameterTypes
-		{
-			get { return parameterTypes ?? (parameterTypes = new Dictionary<string, Type>()); }
-		}
 
 		#endregion
 
@@ -155,20 +146,6 @@ namespace elbeRo.StateMachine
 			}
 
 			parameter.Set(value);
-			if (value != null)
-			{
-				ParameterTypes[name] = value.GetType();
-			}
-		}
-
-		/// <summary>
-		/// The parameter's value, of the type it was set with or is read as by an action's
-		/// parameter; null for an unknown parameter.
-		/// </summary>
-		public object GetParameter(string name)
-		{
-			ParameterValue parameter = parameters.Find(p => p.name == name);
-			return parameter != null && ParameterTypes.TryGetValue(name, out Type type) ? parameter.Get(type) : null;
 		}
 
 		internal T GetParameter<T>(string name)
@@ -309,17 +286,6 @@ namespace elbeRo.StateMachine
 					}
 
 					parameter.controller = this;
-					if (!string.IsNullOrEmpty(parameter.parameterName))
-					{
-						ParameterTypes[parameter.parameterName] = parameter.ValueType;
-						continue;
-					}
-
-					ParameterAttribute attribute = field.GetCustomAttribute<ParameterAttribute>();
-					if (attribute != null && attribute.AllowedType == ParameterAttribute.Type.ParameterReference && attribute.Optional == ParameterAttribute.OptionalType.Required)
-					{
-						Debug.LogWarning(action.GetType().Name + "." + field.Name + " in " + name + " must name a parameter of the machine.");
-					}
 				}
 			}
 		}

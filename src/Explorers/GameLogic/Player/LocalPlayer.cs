@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
 
@@ -27,7 +26,7 @@ namespace Explorers.GameLogic.Player
 
 	/// <summary>
 	/// The player on this device, a scene component. On start it loads its record from the
-	/// PlayerPrefs key "PlayerRecord" (a new record when there is none or it does not parse) and
+	/// PlayerPrefs key "PlayerRecord" (a new record when there is none) and
 	/// initializes the enclosures, dinosaurs, base and quests with it, then shows the HUD. Every
 	/// change is saved at once, so a reset of the saved record lasts until the next change.
 	/// </summary>
@@ -105,16 +104,9 @@ namespace Explorers.GameLogic.Player
 			string json = PlayerPrefs.GetString(PlayerRecordKey);
 			if (!string.IsNullOrEmpty(json))
 			{
-				try
+				using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(json)))
 				{
-					using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(json)))
-					{
-						return (PlayerRecord)serializer.ReadObject(stream);
-					}
-				}
-				catch (SerializationException exception)
-				{
-					Debug.LogWarning("The saved player record could not be read and is replaced by a new one: " + exception.Message);
+					return (PlayerRecord)serializer.ReadObject(stream);
 				}
 			}
 

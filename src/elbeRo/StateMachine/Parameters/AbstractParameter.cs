@@ -17,8 +17,6 @@ namespace elbeRo.StateMachine.Parameters
 		[NonSerialized]
 		internal StateMachineController controller;
 
-		internal abstract Type ValueType { get; }
-
 		protected bool IsBound
 		{
 			get { return controller != null && !string.IsNullOrEmpty(parameterName); }

@@ -30,10 +30,5 @@ namespace elbeRo.StateMachine.Parameters
 				}
 			}
 		}
-
-		internal override Type ValueType
-		{
-			get { return typeof(T); }
-		}
 	}
 }
