@@ -1,7 +1,7 @@
 // Replacement for the GoKit tween library: the base of tweens, as handed to onComplete callbacks.
 
 /// <summary>
-/// A tween that can be moved to a point in time and destroyed.
+/// A tween that can be moved to a point in time.
 /// </summary>
 public abstract class AbstractGoTween
 {
@@ -11,9 +11,4 @@ public abstract class AbstractGoTween
     /// Puts the tweened properties where they are at time seconds into the tween (0: the start).
     /// </summary>
     public abstract void goTo(float time);
-
-    /// <summary>
-    /// Stops the tween for good; its onComplete is not called.
-    /// </summary>
-    public abstract void destroy();
 }

@@ -76,7 +76,10 @@ public class GoTween : AbstractGoTween
         }
     }
 
-    public override void destroy()
+    /// <summary>
+    /// Stops the tween for good; its onComplete is not called.
+    /// </summary>
+    public void destroy()
     {
         state = GoTweenState.Destroyed;
         Go.remove(this);

@@ -6,7 +6,5 @@ using UnityEngine;
 /// </summary>
 public abstract class TKAbstractGestureRecognizer
 {
-    public TKGestureRecognizerState state { get; protected set; } = TKGestureRecognizerState.Possible;
-
     internal abstract void touchesUpdated(Touch[] touches);
 }

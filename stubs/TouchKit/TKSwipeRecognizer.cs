@@ -40,12 +40,10 @@ public class TKSwipeRecognizer : TKAbstractGestureRecognizer
             if (touch.phase == TouchPhase.Began)
             {
                 starts[touch.fingerId] = touch.position;
-                state = TKGestureRecognizerState.Began;
             }
             else if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && starts.TryGetValue(touch.fingerId, out Vector2 start))
             {
                 starts.Remove(touch.fingerId);
-                state = TKGestureRecognizerState.FailedOrEnded;
                 if (touch.phase == TouchPhase.Ended)
                 {
                     recognize(touch.position - start);
@@ -67,7 +65,6 @@ public class TKSwipeRecognizer : TKAbstractGestureRecognizer
         completedSwipeDirection = horizontal
             ? (delta.x > 0f ? TKSwipeDirection.Right : TKSwipeDirection.Left)
             : (delta.y > 0f ? TKSwipeDirection.Up : TKSwipeDirection.Down);
-        state = TKGestureRecognizerState.Recognized;
         if (gestureRecognizedEvent != null)
         {
             gestureRecognizedEvent(this);

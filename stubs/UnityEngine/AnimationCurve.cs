@@ -30,14 +30,6 @@ namespace UnityEngine
 		/// <summary>The keys, sorted by time.</summary>
 		public Keyframe[] keys = new Keyframe[0];
 
-		public AnimationCurve() { }
-
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			this.keys = (Keyframe[])keys.Clone();
-			Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time));
-		}
-
 		/// <summary>Adds a key in time order and returns its index; -1 when a key already has that time.</summary>
 		public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
 

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Animator. Nothing is animated; it records the parameters
-// (triggers are bools until reset, as in Unity), the triggers fired and the states played.
+// Stand-in for the Unity engine: Animator. Nothing is animated; it records the triggers fired and
+// the states played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,13 +9,8 @@ namespace UnityEngine
 		private static readonly Dictionary<string, int> hashes = new Dictionary<string, int>();
 		private static readonly Dictionary<int, string> names = new Dictionary<int, string>();
 
-		private readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
-
-		/// <summary>What was asked, in order: "SetTrigger X", "ResetTrigger X", "Play X", "Rebind", "StopPlayback".</summary>
+		/// <summary>What was asked, in order: "SetTrigger X", "Play X", "Rebind", "StopPlayback".</summary>
 		internal readonly List<string> StandInLog = new List<string>();
-
-		/// <summary>The state played last, or null.</summary>
-		internal string StandInState { get; private set; }
 
 		/// <summary>No root motion: nothing moves.</summary>
 		public Vector3 deltaPosition => Vector3.zero;
@@ -46,46 +41,21 @@ namespace UnityEngine
 
 		public void SetTrigger(int id)
 		{
-			parameters[id] = true;
 			StandInLog.Add("SetTrigger " + StandInName(id));
 		}
 
-		public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
-
-		public void ResetTrigger(int id)
-		{
-			parameters[id] = false;
-			StandInLog.Add("ResetTrigger " + StandInName(id));
-		}
-
-		public void SetBool(string name, bool value) => parameters[StringToHash(name)] = value;
-		public void SetBool(int id, bool value) => parameters[id] = value;
-		public bool GetBool(string name) => GetBool(StringToHash(name));
-		public bool GetBool(int id) => parameters.TryGetValue(id, out object v) && v is bool b && b;
-
-		public void SetFloat(string name, float value) => parameters[StringToHash(name)] = value;
-		public void SetFloat(int id, float value) => parameters[id] = value;
-		public float GetFloat(string name) => GetFloat(StringToHash(name));
-		public float GetFloat(int id) => parameters.TryGetValue(id, out object v) && v is float f ? f : 0f;
-
-		public void SetInteger(string name, int value) => parameters[StringToHash(name)] = value;
-		public void SetInteger(int id, int value) => parameters[id] = value;
-		public int GetInteger(string name) => GetInteger(StringToHash(name));
-		public int GetInteger(int id) => parameters.TryGetValue(id, out object v) && v is int i ? i : 0;
+		public void SetBool(int id, bool value) { }
 
 		public void Play(string stateName) => Play(stateName, -1, 0f);
 
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			StandInState = stateName;
 			StandInLog.Add("Play " + stateName);
 		}
 
 		/// <summary>Back to the default state with every parameter cleared.</summary>
 		public void Rebind()
 		{
-			parameters.Clear();
-			StandInState = null;
 			StandInLog.Add("Rebind");
 		}
 

@@ -21,7 +21,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled => isEnabled && gameObject != null && gameObject.activeInHierarchy;
 	}
 }

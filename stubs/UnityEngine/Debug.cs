@@ -7,11 +7,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Console.WriteLine(Text(message));
-		public static void Log(object message, Object context) => Log(message);
 		public static void LogWarning(object message) => Console.WriteLine("Warning: " + Text(message));
 		public static void LogWarning(object message, Object context) => LogWarning(message);
 		public static void LogError(object message) => Console.WriteLine("Error: " + Text(message));
-		public static void LogError(object message, Object context) => LogError(message);
 
 		/// <summary>Without a renderer the line is not drawn.</summary>
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }

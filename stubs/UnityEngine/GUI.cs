@@ -127,17 +127,12 @@ namespace UnityEngine
 
 	public sealed class GUIStyle
 	{
-		public GUIStyle() { }
-		public GUIStyle(string name) { this.name = name; }
-
-		public string name { get; set; }
-
-		public static implicit operator GUIStyle(string str) => new GUIStyle(str);
+		public static implicit operator GUIStyle(string str) => new GUIStyle();
 	}
 
 	public sealed class GUISkin : ScriptableObject
 	{
-		public GUIStyle box { get; } = new GUIStyle("box");
-		public GUIStyle window { get; } = new GUIStyle("window");
+		public GUIStyle box { get; } = new GUIStyle();
+		public GUIStyle window { get; } = new GUIStyle();
 	}
 }

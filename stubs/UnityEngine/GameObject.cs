@@ -13,21 +13,9 @@ namespace UnityEngine
 		internal bool isAsset;
 		internal bool dontDestroyOnLoad;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
 			FrameLoop.roots.Add(this);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type type in components)
-			{
-				AddComponent(type);
-			}
 		}
 
 		internal GameObject(string name, bool isAsset)
@@ -168,20 +156,10 @@ namespace UnityEngine
 
 		#region Messages
 
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
-		}
-
 		/// <summary>Calls the named method (with no parameter or the value) on every MonoBehaviour of this object.</summary>
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			Deliver(methodName, value, options, false);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			BroadcastMessage(methodName, null, options);
 		}
 
 		/// <summary>SendMessage to this object and all its active children.</summary>

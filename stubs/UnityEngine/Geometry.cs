@@ -16,11 +16,10 @@ namespace UnityEngine
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		/// <summary>Setting a minimum keeps the opposite edge where it is, as in Unity.</summary>
-		public float xMin { get => x; set { width += x - value; x = value; } }
-		public float yMin { get => y; set { height += y - value; y = value; } }
-		public float xMax { get => x + width; set => width = value - x; }
-		public float yMax { get => y + height; set => height = value - y; }
+		public float xMin => x;
+		public float yMin => y;
+		public float xMax => x + width;
+		public float yMax => y + height;
 
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture,
 			"(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
@@ -39,15 +38,11 @@ namespace UnityEngine
 		public Vector3 origin { get; set; }
 
 		/// <summary>Always of unit length.</summary>
-		public Vector3 direction { get => m_Direction; set => m_Direction = value.normalized; }
-
-		public Vector3 GetPoint(float distance) => origin + m_Direction * distance;
+		public Vector3 direction => m_Direction;
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; internal set; }
 

@@ -8,9 +8,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public static class Input
@@ -18,17 +16,12 @@ namespace UnityEngine
 		private static readonly List<KeyCode> queuedKeys = new List<KeyCode>();
 		private static readonly List<Touch> queuedTouches = new List<Touch>();
 		private static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		private static HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		private static Touch[] currentTouches = new Touch[0];
 
-		/// <summary>A pressed key is down and held in the frame after the press and up in the one after that.</summary>
+		/// <summary>A pressed key is down in the frame after the press.</summary>
 		public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKey(KeyCode key) => keysDown.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 
-		public static int touchCount => currentTouches.Length;
 		public static Touch[] touches => (Touch[])currentTouches.Clone();
-		public static Touch GetTouch(int index) => currentTouches[index];
 
 		internal static void StandInPressKey(KeyCode key) => queuedKeys.Add(key);
 
@@ -37,10 +30,8 @@ namespace UnityEngine
 		/// <summary>Called by the frame loop at the start of every frame: the queued input becomes this frame's.</summary>
 		internal static void StandInBeginFrame()
 		{
-			keysUp = keysDown;
 			keysDown = new HashSet<KeyCode>(queuedKeys);
 			queuedKeys.Clear();
-			keysUp.ExceptWith(keysDown);
 			currentTouches = queuedTouches.ToArray();
 			queuedTouches.Clear();
 		}
@@ -50,7 +41,6 @@ namespace UnityEngine
 			queuedKeys.Clear();
 			queuedTouches.Clear();
 			keysDown = new HashSet<KeyCode>();
-			keysUp = new HashSet<KeyCode>();
 			currentTouches = new Touch[0];
 		}
 	}

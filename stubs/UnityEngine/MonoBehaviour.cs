@@ -32,10 +32,5 @@ namespace UnityEngine
 				routine.done = true;
 			}
 		}
-
-		public void StopAllCoroutines()
-		{
-			FrameLoop.StopCoroutines(this);
-		}
 	}
 }

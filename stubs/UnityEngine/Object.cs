@@ -67,39 +67,9 @@ namespace UnityEngine
 
 		#region Instantiate
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Instantiate(original, null, null, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Instantiate(original, null, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Instantiate(original, parent, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Instantiate(original, null, null, null);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Instantiate(original, parent, null, null);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Cloner.Instantiate(original, null, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
@@ -125,11 +95,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			FrameLoop.DestroyNow(obj);
-		}
-
 		/// <summary>Keeps the object's root GameObject when another scene is loaded.</summary>
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -148,12 +113,6 @@ namespace UnityEngine
 		#endregion
 
 		#region Find
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			T[] found = FindObjectsOfType<T>();
-			return found.Length > 0 ? found[0] : null;
-		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{

@@ -73,9 +73,6 @@ namespace UnityEngine
 
 		/// <summary>Kept only: nothing falls.</summary>
 		public bool useGravity { get => m_UseGravity; set => m_UseGravity = value; }
-
-		/// <summary>Kept only: nothing moves by it.</summary>
-		public Vector3 velocity { get; set; }
 	}
 
 	public static class Physics
@@ -109,9 +106,9 @@ namespace UnityEngine
 					continue;
 				}
 				collider.StandInBounds(out Vector3 center, out Vector3 extents);
-				if (Intersect(ray, center - extents, center + extents, out float distance, out Vector3 normal) && distance <= maxDistance)
+				if (Intersect(ray, center - extents, center + extents, out float distance) && distance <= maxDistance)
 				{
-					hits.Add(new RaycastHit { collider = collider, distance = distance, point = ray.GetPoint(distance), normal = normal });
+					hits.Add(new RaycastHit { collider = collider, distance = distance });
 				}
 			}
 			return hits.ToArray();
@@ -182,10 +179,9 @@ namespace UnityEngine
 			minA.x < maxB.x && minB.x < maxA.x && minA.y < maxB.y && minB.y < maxA.y && minA.z < maxB.z && minB.z < maxA.z;
 
 		/// <summary>Slab test of a ray against an axis-aligned box; false when the ray starts inside.</summary>
-		private static bool Intersect(Ray ray, Vector3 min, Vector3 max, out float distance, out Vector3 normal)
+		private static bool Intersect(Ray ray, Vector3 min, Vector3 max, out float distance)
 		{
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			int nearAxis = 0;
 			for (int axis = 0; axis < 3; axis++)
 			{
 				float o = ray.origin[axis], d = ray.direction[axis];
@@ -194,7 +190,6 @@ namespace UnityEngine
 					if (o < min[axis] || o > max[axis])
 					{
 						distance = 0f;
-						normal = Vector3.zero;
 						return false;
 					}
 					continue;
@@ -207,13 +202,10 @@ namespace UnityEngine
 				if (t1 > near)
 				{
 					near = t1;
-					nearAxis = axis;
 				}
 				far = Mathf.Min(far, t2);
 			}
 			distance = near;
-			normal = Vector3.zero;
-			normal[nearAxis] = -Mathf.Sign(ray.direction[nearAxis]);
 			return near <= far && near >= 0f;
 		}
 

@@ -71,8 +71,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 
 		public void Play() => isPlaying = true;
-
-		public void Stop() => isPlaying = false;
 	}
 
 	public sealed class AudioClip : Object
@@ -84,7 +82,7 @@ namespace UnityEngine
 		public float length => m_Length;
 	}
 
-	/// <summary>Plays nothing: a clip counts as playing until its length has passed (or until stopped, when it loops).</summary>
+	/// <summary>Plays nothing.</summary>
 	public class AudioSource : Behaviour
 	{
 		[SerializeField]
@@ -94,56 +92,19 @@ namespace UnityEngine
 		private float m_Volume = 1f;
 
 		[SerializeField]
-		private float m_Pitch = 1f;
-
-		[SerializeField]
 		private bool m_Loop;
-
-		[NonSerialized]
-		private bool playing;
-		[NonSerialized]
-		private bool paused;
-		[NonSerialized]
-		private float playedBefore;
-		[NonSerialized]
-		private float startTime;
 
 		public AudioClip clip { get => m_Clip; set => m_Clip = value; }
 		public float volume { get => m_Volume; set => m_Volume = value; }
-		public float pitch { get => m_Pitch; set => m_Pitch = value; }
 		public bool loop { get => m_Loop; set => m_Loop = value; }
 
-		public bool isPlaying => playing && !paused && (m_Loop || Played < (m_Clip ? m_Clip.length : 0f));
+		public void Play() { }
 
-		private float Played => playedBefore + (paused ? 0f : Time.time - startTime);
+		public void Stop() { }
 
-		public void Play()
-		{
-			playing = true;
-			paused = false;
-			playedBefore = 0f;
-			startTime = Time.time;
-		}
+		public void Pause() { }
 
-		public void Stop() => playing = paused = false;
-
-		public void Pause()
-		{
-			if (playing && !paused)
-			{
-				playedBefore = Played;
-				paused = true;
-			}
-		}
-
-		public void UnPause()
-		{
-			if (paused)
-			{
-				paused = false;
-				startTime = Time.time;
-			}
-		}
+		public void UnPause() { }
 	}
 
 	public sealed class CanvasGroup : Behaviour

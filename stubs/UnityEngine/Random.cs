@@ -32,19 +32,5 @@ namespace UnityEngine
 				return point;
 			}
 		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				Vector2 point;
-				do
-				{
-					point = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-				}
-				while (point.sqrMagnitude > 1f);
-				return point;
-			}
-		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: StandIn, what the host and the tests use to play Unity's part:
-// run frames, pass input (keys, touches, taps and drags on named objects, IMGUI clicks) and read
-// what the screen shows.
+// run frames, pass input (keys, touches, taps on named objects, IMGUI clicks) and read what the
+// screen shows.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -56,14 +56,14 @@ namespace UnityEngine
 		{
 			const int moves = 3;
 			var step = new Vector2(delta.x / moves, delta.y / moves);
-			AddTouch(new Touch { fingerId = 0, position = start, phase = TouchPhase.Began, tapCount = 1 });
+			AddTouch(new Touch { fingerId = 0, position = start, phase = TouchPhase.Began });
 			Frame();
 			for (int i = 1; i <= moves; i++)
 			{
-				AddTouch(new Touch { fingerId = 0, position = new Vector2(start.x + step.x * i, start.y + step.y * i), deltaPosition = step, phase = TouchPhase.Moved, tapCount = 1 });
+				AddTouch(new Touch { fingerId = 0, position = new Vector2(start.x + step.x * i, start.y + step.y * i), phase = TouchPhase.Moved });
 				Frame();
 			}
-			AddTouch(new Touch { fingerId = 0, position = new Vector2(start.x + delta.x, start.y + delta.y), phase = TouchPhase.Ended, tapCount = 1 });
+			AddTouch(new Touch { fingerId = 0, position = new Vector2(start.x + delta.x, start.y + delta.y), phase = TouchPhase.Ended });
 			Frame();
 		}
 
@@ -82,36 +82,6 @@ namespace UnityEngine
 			foreach (IPointerClickHandler handler in Handlers<IPointerClickHandler>(go))
 			{
 				FrameLoop.Guard(() => handler.OnPointerClick(eventData));
-			}
-			return true;
-		}
-
-		/// <summary>A drag by delta (screen pixels) on the nearest object with drag handlers: begin, drag, end.</summary>
-		public static bool Drag(string gameObjectName, Vector2 delta)
-		{
-			GameObject go = Find(gameObjectName);
-			if (go == null)
-			{
-				return false;
-			}
-			List<IDragHandler> draggers = Handlers<IDragHandler>(go);
-			if (draggers.Count == 0)
-			{
-				return true;
-			}
-			GameObject target = ((Component)draggers[0]).gameObject;
-			var eventData = new PointerEventData { position = Vector2.zero, delta = Vector2.zero };
-			foreach (IBeginDragHandler handler in target.GetComponents<IBeginDragHandler>())
-			{
-				FrameLoop.Guard(() => handler.OnBeginDrag(eventData));
-			}
-			eventData.position = delta;
-			eventData.delta = delta;
-			draggers.ForEach(handler => FrameLoop.Guard(() => handler.OnDrag(eventData)));
-			eventData.delta = Vector2.zero;
-			foreach (IEndDragHandler handler in target.GetComponents<IEndDragHandler>())
-			{
-				FrameLoop.Guard(() => handler.OnEndDrag(eventData));
 			}
 			return true;
 		}

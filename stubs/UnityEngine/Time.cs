@@ -11,8 +11,6 @@ namespace UnityEngine
 
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 
-		public static float unscaledDeltaTime { get; private set; }
-
 		public static float time { get; private set; }
 
 		public static float timeScale { get; set; } = 1f;
@@ -22,14 +20,13 @@ namespace UnityEngine
 		internal static void BeginFrame(float unscaledDelta)
 		{
 			frameCount++;
-			unscaledDeltaTime = unscaledDelta;
 			frameDeltaTime = unscaledDelta * timeScale;
 			time += frameDeltaTime;
 		}
 
 		internal static void Reset()
 		{
-			frameDeltaTime = unscaledDeltaTime = time = 0f;
+			frameDeltaTime = time = 0f;
 			frameCount = 0;
 			timeScale = 1f;
 			fixedDeltaTime = 0.02f;

@@ -26,11 +26,6 @@ namespace UnityEngine
 
 		public int childCount => children.Count;
 
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
-		}
-
 		/// <summary>Moves under p (null: a scene root), keeping the world pose if asked; activity changes run the life cycle.</summary>
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -94,11 +89,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public int GetSiblingIndex()
-		{
-			return Siblings().IndexOf(SiblingEntry);
-		}
-
 		public void SetSiblingIndex(int index)
 		{
 			IList siblings = Siblings();
@@ -109,11 +99,6 @@ namespace UnityEngine
 		public void SetAsFirstSibling()
 		{
 			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			SetSiblingIndex(int.MaxValue);
 		}
 
 		public IEnumerator GetEnumerator()
@@ -153,8 +138,6 @@ namespace UnityEngine
 
 		public Vector3 forward => rotation * Vector3.forward;
 
-		public Vector3 right => rotation * Vector3.right;
-
 		public Vector3 up => rotation * Vector3.up;
 
 		public Vector3 TransformPoint(Vector3 point)
@@ -168,37 +151,6 @@ namespace UnityEngine
 			Vector3 local = parentTransform == null ? point : parentTransform.InverseTransformPoint(point);
 			Vector3 unrotated = Quaternion.Inverse(localRotation) * (local - localPosition);
 			return new Vector3(Divide(unrotated.x, localScale.x), Divide(unrotated.y, localScale.y), Divide(unrotated.z, localScale.z));
-		}
-
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
-		/// <summary>Moves along the transform's own axes.</summary>
-		public void Translate(Vector3 translation)
-		{
-			position += TransformDirection(translation);
-		}
-
-		/// <summary>Turns by Euler angles about the transform's own axes.</summary>
-		public void Rotate(Vector3 eulers)
-		{
-			localRotation = localRotation * Quaternion.Euler(eulers);
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 direction = worldPosition - position;
-			if (direction.sqrMagnitude > 0f)
-			{
-				rotation = Quaternion.LookRotation(direction);
-			}
 		}
 
 		private static float Divide(float value, float by)

@@ -37,7 +37,5 @@ namespace UnityEngine.UI
 	/// <summary>Places its children; here they keep the positions they are given.</summary>
 	public abstract class LayoutGroup : Behaviour { }
 
-	public class HorizontalLayoutGroup : LayoutGroup { }
-
 	public class VerticalLayoutGroup : LayoutGroup { }
 }
