@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: Animator. Nothing is animated; it records the triggers fired and
-// the states played.
+// Stand-in for the Unity engine: Animator. Nothing is animated; it records the parameters set, the
+// triggers fired and the states played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,7 @@ namespace UnityEngine
 		private static readonly Dictionary<string, int> hashes = new Dictionary<string, int>();
 		private static readonly Dictionary<int, string> names = new Dictionary<int, string>();
 
-		/// <summary>What was asked, in order: "SetTrigger X", "Play X", "Rebind", "StopPlayback".</summary>
+		/// <summary>What was asked, in order: "SetTrigger X", "SetBool X True", "Play X", "Rebind", "StopPlayback".</summary>
 		internal readonly List<string> StandInLog = new List<string>();
 
 		/// <summary>No root motion: nothing moves.</summary>
@@ -44,7 +44,7 @@ namespace UnityEngine
 			StandInLog.Add("SetTrigger " + StandInName(id));
 		}
 
-		public void SetBool(int id, bool value) { }
+		public void SetBool(int id, bool value) => StandInLog.Add("SetBool " + StandInName(id) + " " + value);
 
 		public void Play(string stateName) => Play(stateName, -1, 0f);
 
