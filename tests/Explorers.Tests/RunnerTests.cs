@@ -13,6 +13,7 @@ using Explorers.GameLogic.Runner.Pickups;
 using Explorers.UI;
 using Exploreres.UI.Shared;
 using Explorers.UI.Dialogs;
+using Explorers.UI.Menus;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -265,10 +266,16 @@ namespace Explorers.Tests
             List<ScorePopup> shown = ScreenPopups.Instance.GetComponentsInChildren<ScorePopup>().ToList();
             Runner.ScoreModule.TrackPickup(pickup);
             Vector3 start = ScreenPopups.Instance.GetComponentsInChildren<ScorePopup>().Single(popup => !shown.Contains(popup)).transform.position;
-            Vector3 viewport = UnityEngine.Camera.main.WorldToViewportPoint(pickup.transform.position);
-            Vector3 expected = ScreenPopups.Instance.transform.TransformPoint(new Vector3((viewport.x - 0.5f) * 1920f, (viewport.y - 0.5f) * 1080f, 0f));
-            Assert.True(Vector3.Distance(expected, start) < 0.01f, expected + " " + start);
+            AssertAtScreenPoint(pickup.transform, ScreenPopups.Instance.transform, start);
             return start;
+        }
+
+        /// <summary>The point is where the object appears on screen, on a 1920×1080 UI layer and kept inside it.</summary>
+        private static void AssertAtScreenPoint(Transform target, Transform layer, Vector3 point)
+        {
+            Vector3 viewport = UnityEngine.Camera.main.WorldToViewportPoint(target.position);
+            Vector3 expected = layer.TransformPoint(new Vector3((Mathf.Clamp01(viewport.x) - 0.5f) * 1920f, (Mathf.Clamp01(viewport.y) - 0.5f) * 1080f, 0f));
+            Assert.True(Vector3.Distance(expected, point) < 0.01f, expected + " " + point);
         }
 
         [Fact]
@@ -289,8 +296,11 @@ namespace Explorers.Tests
             }
             Assert.Equal(new[] { "5" }, Prompts());
             Assert.NotNull(StandIn.Find("Sparks(Clone)"));
+            Transform prompts = StandIn.Find("InteractionPromptContainer").transform;
+            Transform attachment = cage.transform.Find("IconAttachment");
             for (int tap = 1; tap <= 4; tap++)
             {
+                AssertAtScreenPoint(attachment, prompts, prompts.GetComponentsInChildren<InteractionIconPrompt>().Single(prompt => prompt.GetComponentInChildren<Text>().enabled).transform.position);
                 Assert.True(StandIn.Tap(cage.name));
                 GameHarness.Frames(0.2f);
                 Assert.Equal(new[] { (5 - tap).ToString() }, Prompts());
