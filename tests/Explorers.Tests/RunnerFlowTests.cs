@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Explorers.Camera;
 using Explorers.GameLogic;
 using Explorers.GameLogic.Minigames;
 using Explorers.GameLogic.Player;
@@ -57,6 +58,7 @@ namespace Explorers.Tests
             GameHarness.Frames(2.5f);
             Assert.False(Runner.IsPaused);
             Assert.True(Runner.PlayerController.Agent.transform.position.z > start);
+            Assert.Same(RunnerCameraController.Instance.GetComponent<UnityEngine.Camera>(), UnityEngine.Camera.main);
             Die();
             Assert.Null(StandIn.Find("RunnerMenu"));
             Assert.NotNull(StandIn.Find("TallyMenu"));
@@ -83,6 +85,7 @@ namespace Explorers.Tests
             Assert.False(Runner.IsInitialized);
             Assert.Null(Runner.PlayerController);
             Assert.Equal(0, Runner.Level.CellCount);
+            Assert.Same(CameraController.Instance.GetComponent<UnityEngine.Camera>(), UnityEngine.Camera.main);
         }
 
         [Fact]

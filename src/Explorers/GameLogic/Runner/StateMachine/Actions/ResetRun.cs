@@ -1,3 +1,4 @@
+using Explorers.Camera;
 using Explorers.GameLogic.Shared.StateMachine.Actions;
 using Explorers.UI.Menus;
 using elbeRo.UI.Window;
@@ -7,7 +8,8 @@ namespace Explorers.GameLogic.Runner.StateMachine.Actions
 {
     /// <summary>
     /// Clears the run's score, which grants its pickups as credits, and resets the runner. With
-    /// shutDown the runner is also shut down and the runner's menus give way to the HUD.
+    /// shutDown the runner is also shut down, the base camera is switched on again and the runner's
+    /// menus give way to the HUD.
     /// </summary>
     [AddComponentMenu("Explorers/Runner/Runner: Reset Run")]
     public sealed class ResetRun : AbstractBlockingAction
@@ -30,6 +32,7 @@ namespace Explorers.GameLogic.Runner.StateMachine.Actions
             if (shutDown)
             {
                 runner.ShutDown();
+                CameraController.Instance.GetComponent<UnityEngine.Camera>().enabled = true;
                 MenuManager.Instance.DeactivateMenuImmediately(RunnerMenu.Instance);
                 MenuManager.Instance.DeactivateMenuImmediately(TallyMenu.Instance);
                 MenuManager.Instance.ActivateMenu(HUDMenuName);

@@ -1,3 +1,4 @@
+using Explorers.Camera;
 using Explorers.GameLogic.Runner.Agents.Vehicles;
 using Explorers.GameLogic.Shared.StateMachine.Actions;
 using Explorers.UI.Menus;
@@ -7,8 +8,8 @@ using UnityEngine;
 namespace Explorers.GameLogic.Runner.StateMachine.Actions
 {
     /// <summary>
-    /// Starts a paused run with the default vehicle and a random quest, and swaps the HUD (or the
-    /// tally of the last run) for the runner menu.
+    /// Starts a paused run with the default vehicle and a random quest, switches the base camera off
+    /// and swaps the HUD (or the tally of the last run) for the runner menu.
     /// </summary>
     [AddComponentMenu("Explorers/Runner/Runner: Start Run")]
     public sealed class StartRun : AbstractBlockingAction
@@ -30,6 +31,8 @@ namespace Explorers.GameLogic.Runner.StateMachine.Actions
             runner.ScoreModule.StartRandomQuest();
             // Nothing moves until the countdown is over.
             runner.IsPaused = true;
+            // While the run is on, the runner camera is the main camera.
+            CameraController.Instance.GetComponent<UnityEngine.Camera>().enabled = false;
 
             MenuManager.Instance.DeactivateMenuImmediately(HUDMenu.Instance);
             MenuManager.Instance.DeactivateMenuImmediately(TallyMenu.Instance);
