@@ -109,6 +109,23 @@ namespace Explorers.Tests
         }
 
         [Fact]
+        public void AfterAnUpgradeTheButtonWeighsTheNextUpgradesPrices()
+        {
+            GameHarness.Start();
+            Player.Record.ShownTutorialIntros = Explorers.UI.Dialogs.IntroDialog.IntroDialogType.BaseIntro;
+            Player.AddCredits(Currency.Coins, 400);
+            Player.AddCredits(Currency.BluePrints, 4);
+            Tap("Base");
+            Tap("UpgradeButton");
+            Assert.Equal(200, Player.Record.Credits[Currency.Coins]);
+
+            // 200 coins and 2 blueprints paid for Level2 but not for Level3 (500 and 5).
+            Tap("UpgradeButton");
+            Assert.Equal("Level2", Base.CurrentBaseUpgrade.Settings.name);
+            Assert.Equal(200, Player.Record.Credits[Currency.Coins]);
+        }
+
+        [Fact]
         public void EnclosuresTakeOneDinosaurOfTheirTypeWhenUnlockedAtAFreeSpawnpointAndSendLockEvents()
         {
             GameHarness.Start();

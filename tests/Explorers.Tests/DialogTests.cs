@@ -71,6 +71,14 @@ namespace Explorers.Tests
             Assert.Equal(new[] { "3", "2", "1", "hidden" }, shown);
             Assert.Equal("Go!", CountdownDialog.Instance.transform.Find("SecondsRemaining").GetComponent<Text>().text);
             Assert.Equal(1, completed);
+
+            // A countdown started by the callback stays shown until it ends in turn.
+            CountdownDialog.Instance.Show(() => CountdownDialog.Instance.Show(() => completed++, 1), 1);
+            GameHarness.Frames(1.5f);
+            Assert.NotNull(StandIn.Find("CountdownDialog"));
+            GameHarness.Frames(1f);
+            Assert.Equal(2, completed);
+            Assert.Null(StandIn.Find("CountdownDialog"));
         }
     }
 }

@@ -121,9 +121,8 @@ namespace Explorers.Tests
             }
             Assert.Null(StandIn.Find("LeaderBoardContainer"));
 
+            // The leaderboard comes first once the total is counted, then the score again.
             GameHarness.Frames(0.5f);
-            Assert.Equal(score.ModifiedTotalScore.ToString(), StandIn.Find("TotalScore").GetComponent<Text>().text);
-            GameHarness.Frames(1f);
             Assert.Null(StandIn.Find("ScoreContainer"));
             string[] names = Enumerable.Range(1, 6).Select(i => StandIn.Find("Rank" + i).GetComponentsInChildren<Text>()[0].text).ToArray();
             Assert.Equal(new[] { "Mia", "Jonas", "Priya", "You", "Tom", "Lena" }, names);
@@ -132,6 +131,7 @@ namespace Explorers.Tests
             Assert.Equal(Color.white, StandIn.Find("Rank3").GetComponentInChildren<Text>().color);
             GameHarness.Frames(1f);
             Assert.NotNull(StandIn.Find("ScoreContainer"));
+            Assert.Equal(score.ModifiedTotalScore.ToString(), StandIn.Find("TotalScore").GetComponent<Text>().text);
 
             StandIn.Tap("BackButton");
             GameHarness.Frames(0.1f);

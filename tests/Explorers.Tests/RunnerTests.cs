@@ -343,6 +343,9 @@ namespace Explorers.Tests
             Assert.True(progress > 5);
             Assert.Contains("text: Drive 300 metres", StandIn.Screen());
             Assert.Contains("text: " + progress + "/300", StandIn.Screen());
+            StandIn.Find("RunnerQuestDisplay(Clone)").GetComponent<RunnerQuestDisplay>().UpdateView();
+            GameHarness.Frames(0.5f);
+            Assert.Contains("text: Drive 300 metres", StandIn.Screen());
 
             int coins = Credits(Currency.Coins);
             Runner.ScoreModule.TrackDistance(300 - progress);

@@ -86,7 +86,7 @@ namespace Explorers.UI
         public static void ShowScoreMessage(int amount, Vector3 from, Vector3 to)
         {
             // The score popup is returned to the pool by its own path tween.
-            var go = GameObjectPool.Instantiate(Instance.scoreMessagePrefab, Instance.cachedTransform, from, null, Instance.collectMessagePrefab.transform.localScale);
+            var go = GameObjectPool.Instantiate(Instance.scoreMessagePrefab, Instance.cachedTransform, from, null, Instance.scoreMessagePrefab.transform.localScale);
             go.SetActive(true);
 
             var popup = go.GetComponent<ScorePopup>();

@@ -65,7 +65,7 @@ namespace Exploreres.UI.Shared
             // 0), so a value from the default range -1..0 bends it upward by up to one unit.
             Vector3 normalizedPath    = (to - from).normalized;
             Vector3 normalUp          = Vector3.Cross(normalizedPath, Vector3.forward).normalized;
-            Vector3 middle            = from + normalizedPath * 0.5f;
+            Vector3 middle            = from + (to - from) * 0.5f;
 
             // The start and end are each given twice so the curve begins at from and ends at to,
             // with one bent point between them.

@@ -43,7 +43,7 @@ namespace Exploreres.UI.Shared
 
             Vector3 normalizedPath   = (to - from).normalized;
             Vector3 normalUp         = Vector3.Cross(normalizedPath, Vector3.forward).normalized;
-            Vector3 middle           = from + normalizedPath * 0.5f;
+            Vector3 middle           = from + (to - from) * 0.5f;
 
             // The start and end are each repeated, so the curve starts at from and ends at to with
             // one bent point between them.

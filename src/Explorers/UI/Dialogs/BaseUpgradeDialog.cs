@@ -112,6 +112,7 @@ namespace Explorers.UI.Dialogs
             {
                 GameObjectPool.ReturnToPool( spawnedItems[i] );
             }
+            spawnedItems.Clear();
             
             // The preview may never have been spawned here, so this can pass a null reference to
             // the pool.
@@ -136,11 +137,11 @@ namespace Explorers.UI.Dialogs
                 LocalPlayer.Instance.RemoveCredits( Currency.Coins, NextBaseUpgrade.Settings.CoinPrice );
                 LocalPlayer.Instance.RemoveCredits( Currency.BluePrints, NextBaseUpgrade.Settings.BluePrintPrice );
 
-                // Removing credits may already refresh the button through the currency event; this
-                // call covers the case where no event fires.
-                UpdateUpgradability();
-
                 BaseUpgradeManager.Instance.UpgradeBase();
+
+                // The currency events of the removal above weighed the bought upgrade's prices; this
+                // call weighs the next upgrade's, with no event needed.
+                UpdateUpgradability();
 
                 // Refreshes the cost texts and component list for the following upgrade, or
                 // switches to the maxed-out view.
@@ -227,6 +228,7 @@ namespace Explorers.UI.Dialogs
         {
             //Clear the UI
             layoutGroup.ClearItems<BaseUpgradeComponentUIItem>( false );
+            spawnedItems.Clear();
             List<AbstractBaseUpgradeComponent> components = null;
             if( NextBaseUpgrade != null )
             {

@@ -109,12 +109,13 @@ namespace Explorers.UI.Dialogs
             secondsRemainingText.text = Localizer.Get( zeroSecondsRemainingText );
             PlayEffects( countdownFinishedAudio, countdownFinishedVFX );
 
-            // Cleared before the callback so onComplete can start a fresh countdown through Show.
+            // Cleared and hidden before the callback so onComplete can start a fresh countdown
+            // through Show.
             countdownCoroutine = null;
 
-            onComplete();
-
             Hide();
+
+            onComplete();
         }
 
         private void PlayEffects( AudioObject sfx, GameObject vfx )

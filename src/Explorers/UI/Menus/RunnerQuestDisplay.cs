@@ -76,8 +76,7 @@ namespace Explorers.UI.Menus
             title.text = Controller.Record.GetLocalizedDescription();
             icon.ApplySprite(Controller.Record.Settings.Image);
 
-            // Because UpdateSucceeded also starts the tween-out, every full refresh ends by
-            // sending the display back to the pool.
+            // A succeeded quest's display tweens out in UpdateSucceeded and goes back to the pool.
             UpdateGoal();
             UpdateSucceeded();
         }
@@ -110,9 +109,11 @@ namespace Explorers.UI.Menus
             bool isSucceeded = Controller.Record.GetIsSucceeded();
             newMissionBackground.SetActive(!isSucceeded);
             completedMissionBackground.SetActive(isSucceeded);
-            // This tween-out runs whether or not the quest has succeeded, and the display returns
-            // to the pool when it finishes.
-            this.TweenOut(() => GameObjectPool.ReturnToPool(cachedGameObject));
+            // Only a succeeded quest's display tweens out; it returns to the pool when it finishes.
+            if (isSucceeded)
+            {
+                this.TweenOut(() => GameObjectPool.ReturnToPool(cachedGameObject));
+            }
         }
 
         private void OnReturnedToPool()

@@ -110,11 +110,11 @@ namespace Explorers.UI.Menus
             // menu.
             while (animateBetweenLists)
             {
-                scoreContainer.SetActive(true);
-                leaderBoardContainer.SetActive(false);
-                yield return new WaitForSeconds(alternationDuration);
                 scoreContainer.SetActive(false);
                 leaderBoardContainer.SetActive(true);
+                yield return new WaitForSeconds(alternationDuration);
+                scoreContainer.SetActive(true);
+                leaderBoardContainer.SetActive(false);
                 yield return new WaitForSeconds(alternationDuration);
             }
         }
