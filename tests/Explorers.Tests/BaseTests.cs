@@ -87,17 +87,19 @@ namespace Explorers.Tests
         {
             GameHarness.Start();
             Player.Record.ShownTutorialIntros = Explorers.UI.Dialogs.IntroDialog.IntroDialogType.BaseIntro;
-            Player.AddCredits(Currency.Coins, 250);
+            Player.AddCredits(Currency.Coins, 450);
             Player.AddCredits(Currency.BluePrints, 1);
             Tap("Base");
             Tap("UpgradeButton");
             Assert.Equal(1, Base.GetBaseLevel());
 
-            Player.AddCredits(Currency.BluePrints, 2);
+            // Level2 costs 200 and 2; what is left pays for it again but not for Level3 (500 and 5).
+            Player.AddCredits(Currency.BluePrints, 3);
+            Tap("UpgradeButton");
             Tap("UpgradeButton");
             Assert.Equal("Level2", Base.CurrentBaseUpgrade.Settings.name);
-            Assert.Equal(50, Player.Record.Credits[Currency.Coins]);
-            Assert.Equal(1, Player.Record.Credits[Currency.BluePrints]);
+            Assert.Equal(250, Player.Record.Credits[Currency.Coins]);
+            Assert.Equal(2, Player.Record.Credits[Currency.BluePrints]);
             Assert.Equal("Level3", Base.NextBaseUpgrade.Settings.name);
             Player.UnlockNextBaseUpgrade();
             Assert.Null(Base.NextBaseUpgrade);
@@ -106,23 +108,6 @@ namespace Explorers.Tests
             Assert.Equal(0.25f, Base.TotalScoreModifier, 3);
             Assert.Equal(125, Base.ApplyGlobalModifier(100, ScoreEventType.CoinCollected));
             Assert.Single(Player.Record.Dinosaurs);
-        }
-
-        [Fact]
-        public void AfterAnUpgradeTheButtonWeighsTheNextUpgradesPrices()
-        {
-            GameHarness.Start();
-            Player.Record.ShownTutorialIntros = Explorers.UI.Dialogs.IntroDialog.IntroDialogType.BaseIntro;
-            Player.AddCredits(Currency.Coins, 400);
-            Player.AddCredits(Currency.BluePrints, 4);
-            Tap("Base");
-            Tap("UpgradeButton");
-            Assert.Equal(200, Player.Record.Credits[Currency.Coins]);
-
-            // 200 coins and 2 blueprints paid for Level2 but not for Level3 (500 and 5).
-            Tap("UpgradeButton");
-            Assert.Equal("Level2", Base.CurrentBaseUpgrade.Settings.name);
-            Assert.Equal(200, Player.Record.Credits[Currency.Coins]);
         }
 
         [Fact]
