@@ -83,7 +83,7 @@ namespace Explorers.Tests
         }
 
         [Fact]
-        public void AnUpgradeTakesBothPricesOnlyWhenBothAreAffordableAndItsEffectsAreNotDoubledOnRespawn()
+        public void AnUpgradeTakesBothPricesOnlyWhenBothAreAffordableAndItsEffectsAreNotDoubledOnRespawnOrPastTheLastStep()
         {
             GameHarness.Start();
             Player.Record.ShownTutorialIntros = Explorers.UI.Dialogs.IntroDialog.IntroDialogType.BaseIntro;
@@ -106,6 +106,11 @@ namespace Explorers.Tests
             Assert.Equal(0.25f, Base.TotalScoreModifier, 3);
             Assert.Equal(125, Base.ApplyGlobalModifier(100, ScoreEventType.CoinCollected));
             Assert.Single(Player.Record.Dinosaurs);
+
+            Assert.False(Base.UpgradeBase());
+            Assert.Equal(0.25f, Base.TotalScoreModifier, 3);
+            Assert.Equal(125, Base.ApplyGlobalModifier(100, ScoreEventType.CoinCollected));
+            Assert.Single(BaseUpgradeLevelContainer.Instance.GetComponentsInChildren<Transform>(), t => t.name == "BaseLevel3(Clone)");
         }
 
         [Fact]
@@ -161,6 +166,18 @@ namespace Explorers.Tests
 
             GameHarness.Restart();
             Assert.NotNull(StandIn.Find("Triceratops(Clone)"));
+        }
+
+        [Fact]
+        public void ADinosaurSpawnsUnderTheGivenParentAndPlaysAnAnimationStateByName()
+        {
+            GameHarness.Start();
+            Transform parent = new GameObject("Pen").transform;
+            DinosaurController controller = DinosaurManager.SpawnDinosaur(Dinosaur("dinosaur.raptor"), false, parent);
+            Assert.Same(parent, controller.Agent.transform.parent);
+
+            controller.PlayAnimation("Idle");
+            Assert.Equal("Play Idle", controller.Agent.GetComponent<Animator>().StandInLog[^1]);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace Explorers.Tests
             GameHarness.Frames(1f);
             ShowRoomToyset[] toysets = ShowRoomManager.Instance.GetComponentsInChildren<ShowRoomToyset>();
             Assert.Equal(new[] { "Toyset_Jungle(Clone)", "Toyset_Volcano(Clone)", "Toyset_Lagoon(Clone)" }, toysets.Select(t => t.name));
-            Assert.Equal(new[] { -30f, -10f, 10f }, toysets.Select(t => t.transform.position.x));
+            Assert.Equal(new[] { -20f, 0f, 20f }, toysets.Select(t => t.transform.position.x));
             Assert.Equal(toysets[0].Camera.transform.position, ShowRoomCameraController.Instance.transform.position);
             Assert.Equal((860f, -1060f), (ButtonX("ForwardButton"), ButtonX("BackButton")));
 

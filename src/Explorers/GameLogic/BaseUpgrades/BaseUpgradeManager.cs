@@ -141,13 +141,12 @@ namespace Explorers.GameLogic.BaseUpgrades
             bool unlockNextBaseSucceed = LocalPlayer.Instance.UnlockNextBaseUpgrade();
             // After a successful unlock CurrentBaseUpgrade is the new step, and only that one is
             // spawned; earlier steps are already in the scene.
-            if (CurrentBaseUpgrade) {
+            if (unlockNextBaseSucceed) {
                 SpawnBaseUpgrade(CurrentBaseUpgrade);
                 unlockedBaseUpgrades = LocalPlayer.Instance.GetAllUnlockedBaseUpgrades();
             }
             Debug.Log("Upgrade Base from: " + previous + " to " + CurrentBaseUpgrade);
-            // Returns whether the unlock itself succeeded, even though spawning above depends only
-            // on CurrentBaseUpgrade.
+            // Returns whether the unlock itself succeeded; only then was the new step spawned above.
             return unlockNextBaseSucceed;
         }
 

@@ -210,11 +210,13 @@ namespace Explorers.GameLogic.Dinosaurs
 
         /// <summary>
         /// Moves the nav agent by the animator's root motion: a step of 0.05 units at 0.02 seconds
-        /// per frame gives a velocity of 2.5. A zero deltaTime would divide by zero.
+        /// per frame gives a velocity of 2.5. A zero deltaTime (paused) keeps the last velocity.
         /// </summary>
         private void OnAnimatorMove()
         {
-            cachedAgent.velocity = cachedAnimator.deltaPosition / Time.deltaTime;
+            if (Time.deltaTime > 0f) {
+                cachedAgent.velocity = cachedAnimator.deltaPosition / Time.deltaTime;
+            }
             cachedTransform.rotation = cachedAnimator.rootRotation;
         }
 

@@ -66,7 +66,7 @@ namespace Explorers.GameLogic.Dinosaurs
 
         public void PlayAnimation(string name, int index = -1)
         {
-            Agent.TriggerAnimation(name, index);
+            Agent.PlayAnimation(name, index);
         }
 
         public void SetTrigger(string trigger)

@@ -121,7 +121,7 @@ namespace Explorers.GameLogic.Dinosaurs
                 Vector3 position = worldPosition ?? Vector3.zero;
                 Quaternion rotation = worldRotation ?? Quaternion.identity;
 
-                GameObject modelObject = GameObjectPool.Instantiate(dinosaurRecord.Settings.Model, null, position, rotation);
+                GameObject modelObject = GameObjectPool.Instantiate(dinosaurRecord.Settings.Model, parent, position, rotation);
                 DinosaurAgent dinosaurAgent = modelObject.GetComponent<DinosaurAgent>();
                 DinosaurController dinosaurController = CreateController(dinosaurRecord, dinosaurAgent);
 

@@ -68,8 +68,8 @@ namespace Explorers.GameLogic.ShowRoom
             for (int i = 0; i < Toysets.Count; i++)
             {
                 // Centres the row of toysets on the manager: with 4 toysets and an offset of 10 on
-                // X, they are placed at -20, -10, 0 and 10.
-                SpawnToyset(Toysets[i], (i - Toysets.Count / 2.0f) * offset);
+                // X, they are placed at -15, -5, 5 and 15.
+                SpawnToyset(Toysets[i], (i - (Toysets.Count - 1) / 2.0f) * offset);
             }
         }
 
