@@ -66,6 +66,25 @@ namespace Explorers.Tests
         }
 
         [Fact]
+        public void TouchManager_TracksTouchesAgainAfterPauseThenReset()
+        {
+            StandIn.Reset();
+            new GameObject("Camera").AddComponent<UnityEngine.Camera>();
+            Box("A", new Vector3(-3f, 0f, 10f), Vector3.one * 2f, 8).AddComponent<TouchProbe>();
+            TouchProbe.Log.Clear();
+            var manager = new TouchManager(1 << 8);
+            manager.OnTouchColliderBegin += (touch, go) => TouchProbe.Log.Add(go.name + " begin");
+
+            manager.Pause();
+            manager.DoReset();
+            Touch(TouchPhase.Began, -3f);
+            Touch(TouchPhase.Ended, -3f);
+
+            Assert.False(manager.IsPaused);
+            Assert.Equal(new[] { "A begin", "A exit" }, TouchProbe.Log);
+        }
+
+        [Fact]
         public void Matrix2x2_RotatesInvertsAndMultiplies()
         {
             var rotation = new Matrix2x2(Mathf.PI / 2f);

@@ -260,6 +260,7 @@ namespace elbeRo.Input
 
         public void DoReset()
         {
+            updateCoroutine.Continue();
             IsPaused = false;
             touches.Clear();
         }
