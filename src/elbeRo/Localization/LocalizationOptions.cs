@@ -29,8 +29,8 @@ namespace elbeRo.Localization
         }
 
         /// <summary>
-        /// This is null when nothing was serialized. InitializeData checks for null, but
-        /// GetLocalizedString does not.
+        /// This is null when nothing was serialized. InitializeData, GetLocalizedString and
+        /// ContainsLocalizedString check for null.
         /// </summary>
         public string[] IgnoredLanguages
         {

@@ -31,7 +31,10 @@ namespace elbeRo.Localization
 				if (instance == null)
 				{
 					instance = Resources.Load(fileName, typeof(Localizer)) as Localizer;
-					Initialize();
+					if (instance != null)
+					{
+						Initialize();
+					}
 				}
 				return instance;
 			}
@@ -107,7 +110,7 @@ namespace elbeRo.Localization
         {
             if (Instance)
             {
-                return Instance.GetLocalizedString(locaId, language);
+                return Instance.GetLocalizedString(locaId, language, true);
             }
             else
             {
@@ -162,7 +165,7 @@ namespace elbeRo.Localization
 		/// When no text is found, the stripped id itself is returned. For example, a missing
 		/// "menu.play" yields "menu.play".
 		/// </summary>
-		public string GetLocalizedString(string locaId, string language = null)
+		public string GetLocalizedString(string locaId, string language = null, bool plural = false)
 		{
 			string strippedId = locaId.StripComments();
 			string result = strippedId;
@@ -178,7 +181,7 @@ namespace elbeRo.Localization
 				: language;
 
 			// An ignored language is redirected to the default language.
-			if (localizationAsset.Options.IgnoredLanguages.Contains(targetLanguage))
+			if (localizationAsset.Options.IgnoredLanguages != null && localizationAsset.Options.IgnoredLanguages.Contains(targetLanguage))
 			{
 				targetLanguage = localizationAsset.Options.DefaultLanguage;
 			}
@@ -186,7 +189,9 @@ namespace elbeRo.Localization
 			// With no language set, result stays the id itself, so no warning is logged.
 			if (!string.IsNullOrEmpty(targetLanguage))
 			{
-				result = Asset.GetString(strippedId, targetLanguage);
+				result = plural
+					? localizationAsset.GetPluralString(strippedId, targetLanguage)
+					: Asset.GetString(strippedId, targetLanguage);
 			}
 
 			if (!SuppressWarnings && string.IsNullOrEmpty(result))
@@ -214,7 +219,7 @@ namespace elbeRo.Localization
 				? CurrentLanguage
 				: language;
 
-			if (Instance.localizationAsset.Options.IgnoredLanguages.Contains(targetLanguage))
+			if (Instance.localizationAsset.Options.IgnoredLanguages != null && Instance.localizationAsset.Options.IgnoredLanguages.Contains(targetLanguage))
 			{
 				targetLanguage = Instance.localizationAsset.Options.DefaultLanguage;
 			}
