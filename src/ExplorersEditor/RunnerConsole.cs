@@ -29,6 +29,9 @@ namespace ExplorersEditor {
             // Gated on the player being loaded, because the buttons reach into the running
             // RunnerManager and its player controller.
             if (Explorers.GameLogic.Player.LocalPlayer.Instance.IsInitialized) {
+                // Outside a run there is no player controller, and the labels show 0.
+                this.lifes = RunnerManager.Instance.PlayerController != null ? RunnerManager.Instance.PlayerController.Health : 0;
+                GUILayout.BeginVertical();
 
                 if (GUILayout.Button("Snapback")) {
                     RunnerManager.Instance.SnapBack();
@@ -87,6 +90,7 @@ namespace ExplorersEditor {
             }
 
             GUILayout.EndHorizontal();
+            GUILayout.EndVertical();
         }
     }
 }

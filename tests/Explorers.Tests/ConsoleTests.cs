@@ -63,10 +63,10 @@ namespace Explorers.Tests
                 int health = runner.PlayerController.Health;
                 Assert.True(runner.PlayerController.PlayerAgent.transform.position.z > GameSettings.CellSize.z);
 
-                Gui("Snapback", "-Life 0");
+                Gui("Snapback", "-Life " + health);
                 Assert.True(runner.PlayerController.PlayerAgent.transform.position.z < GameSettings.CellSize.z);
                 Assert.Equal(health - 1, runner.PlayerController.Health);
-                Gui("+Life 0", "+", "+#2", "-#3", "+#4", "-#5");
+                Gui("+Life " + (health - 1), "+", "+#2", "-#3", "+#4", "-#5");
                 Assert.Equal(health, runner.PlayerController.Health);
                 Assert.True(settings.RunnerSpeed > speed);
                 Assert.Equal(swap + 0.05f, settings.SwapLaneDuration, 4);

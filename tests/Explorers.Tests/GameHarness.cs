@@ -56,6 +56,23 @@ namespace Explorers.Tests
             StandIn.RunSeconds(seconds);
         }
 
+        /// <summary>What the game logs (standard output) while the action runs.</summary>
+        public static string Logged(Action action)
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return log.ToString();
+        }
+
         /// <summary>
         /// The runner and the quests are static and outlive a scene: a run a test left going is
         /// reset and shut down, and its pickups are dropped (the next player's start would else be

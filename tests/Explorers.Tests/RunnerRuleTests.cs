@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using elbeRo.Audio;
+using elbeRo.Pooling;
 using Explorers.Camera;
 using Explorers.GameLogic;
 using Explorers.GameLogic.Dinosaurs;
@@ -8,7 +11,10 @@ using Explorers.GameLogic.Quests;
 using Explorers.GameLogic.Quests.Goals;
 using Explorers.GameLogic.Runner;
 using Explorers.GameLogic.Runner.Agents;
+using Explorers.GameLogic.Runner.Agents.Vehicles;
 using Explorers.GameLogic.Runner.Cells;
+using Explorers.GameLogic.Runner.Cells.Behaviours;
+using Explorers.GameLogic.World;
 using UnityEngine;
 using Xunit;
 using static Explorers.Tests.RunnerTests;
@@ -159,6 +165,129 @@ namespace Explorers.Tests
             GameHarness.Frames(0.1f);
             Assert.Equal(0, Player.Health);
             Assert.False(Runner.IsRunActive);
+        }
+
+        [Fact]
+        public void ABlockerThatDoesNotKillInstantlyCostsAHeartAndABarrierWithoutAModelIsPassedAndCleanedUp()
+        {
+            StartRun();
+            PlaceCell("Obstacles", new Coordinates(1, 0, 12), new Coordinates(0, 0, 5));
+            BlockingCellBehaviour blocker = Runner.GetCell(new Coordinates(0, 0, 5)).GetBehaviour<BlockingCellBehaviour>();
+            typeof(BlockingCellBehaviour).GetField("killsInstantly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(blocker, false);
+            DriveTo(6);
+            Assert.Equal(2, Player.Health);
+
+            PlaceCell("Obstacles", new Coordinates(0, 0, 10), new Coordinates(0, 0, 8));
+            Cell barrier = Runner.GetCell(new Coordinates(0, 0, 8));
+            barrier.Model = null;
+            StandIn.PressKey(KeyCode.W);
+            Assert.DoesNotContain("Error", GameHarness.Logged(() => DriveTo(9)));
+            Assert.Equal(2, Player.Health);
+            barrier.FireOnCellCleanup();
+            StandIn.Frame();
+            Assert.False(barrier);
+        }
+
+        [Fact]
+        public void ABoostAfterAFallAndALandingLastsItsWholeTime()
+        {
+            StartRun("Ramps");
+            DriveTo(30);
+            StandIn.PressKey(KeyCode.W);
+            GameHarness.Frames(0.05f);
+            float firstEnd = Time.time + GameSettings.BoostDuration;
+            DriveTo(31);
+            Assert.Equal(VehicleStatus.Falling, Player.VehicleStatus);
+            DriveTo(33);
+            StandIn.PressKey(KeyCode.W);
+            GameHarness.Frames(firstEnd + 0.2f - Time.time);
+            Assert.Equal(VehicleStatus.Boosting, Player.VehicleStatus);
+        }
+
+        [Fact]
+        public void APooledEnemyControllerShutsDownQuietlyAndSpawnsAgainWithFullHealthAndItsNewLane()
+        {
+            StartRun();
+            EnemyVehicleSettings truck = Resources.Load<EnemyVehicleSettings>("Vehicles/EnemyTruck");
+            var enemy = new EnemyController(truck, new Coordinates(1, 0, PlayerCell.Z + 10), 0);
+            enemy.Boost();
+            enemy.ApplyDamage(truck.Health);
+            GameHarness.Frames(0.6f);
+            ObjectPoolManager.ReturnObject(enemy);
+            Assert.DoesNotContain("Error", GameHarness.Logged(() =>
+            {
+                enemy.ShutDown();
+                GameHarness.Frames(GameSettings.BoostDuration);
+            }));
+
+            // Behind the player, on the second segment, which is always Straight.
+            enemy.Spawn(truck, new Coordinates(-1, 0, 12));
+            Assert.Equal(truck.Health, enemy.Health);
+            enemy.SwapLane(InputDirection.Right);
+            GameHarness.Frames(0.4f);
+            Assert.Equal(0f, enemy.Agent.transform.position.x);
+
+            // Its vehicle gone, it fires the exit on its last cell once.
+            Object.Destroy(enemy.Agent.gameObject);
+            StandIn.Frame();
+            int exits = 0;
+            foreach (Cell cell in Runner.Level.Dictionary.Values)
+            {
+                cell.OnCellExit += controller => exits += controller == enemy ? 1 : 0;
+            }
+            enemy.ShutDown();
+            Assert.Equal(1, exits);
+        }
+
+        [Fact]
+        public void ACageCarrierLeavesAloneTheAdjacencyEffectThatAnotherCarrierTookFromThePool()
+        {
+            StartRun();
+            EnemyVehicleSettings carrier = Resources.Load<EnemyVehicleSettings>("Vehicles/EnemyCageCarrier");
+            var first = new EnemyController(carrier, new Coordinates(1, 0, PlayerCell.Z + 10), 0);
+            var second = new EnemyController(carrier, new Coordinates(-1, 0, PlayerCell.Z + 10), 0);
+            var (a, b) = ((EnemyAgentCarryingCage)first.EnemyAgent, (EnemyAgentCarryingCage)second.EnemyAgent);
+            // The effect ends itself (as when the cage is released) and the next carrier takes it.
+            a.IsPlayerAgentAdjacent = true;
+            AgentsAdjacentEffect effect = Object.FindObjectsOfType<AgentsAdjacentEffect>().Single(e => e.Enemy == a);
+            effect.CleanUp();
+            b.IsPlayerAgentAdjacent = true;
+            a.IsPlayerAgentAdjacent = false;
+            Assert.True(effect.gameObject.activeSelf);
+            Assert.Same(b, effect.Enemy);
+
+            // The first carrier's adjacency ends first, then it dies.
+            b.IsPlayerAgentAdjacent = false;
+            a.IsPlayerAgentAdjacent = true;
+            a.IsPlayerAgentAdjacent = false;
+            b.IsPlayerAgentAdjacent = true;
+            first.Death();
+            Assert.True(effect.gameObject.activeSelf);
+            Assert.Same(b, effect.Enemy);
+        }
+
+        [Fact]
+        public void TheDrivingSoundStartsOnceAndStopsWhenTheRunPauses()
+        {
+            StartRun();
+            FieldInfo drivingSound = typeof(VehicleSettings).GetField("drivingSound", BindingFlags.NonPublic | BindingFlags.Instance);
+            // A sound that does not loop: the collectible's pickup, half a second long.
+            AudioObject sound = (AudioObject)typeof(Collectible).GetField("pickupSfx", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(Resources.Load<GameObject>("Prefabs/World/Collectible").GetComponent<Collectible>());
+            int Playing() => AudioManager.Instance.GetComponentsInChildren<AudioObjectComponent>().Count(s => s.IsPlaying && s.AudioObject == sound);
+            drivingSound.SetValue(Player.Settings, sound);
+            try
+            {
+                GameHarness.Frames(0.2f);
+                Assert.Equal(1, Playing());
+                Runner.IsPaused = true;
+                GameHarness.Frames(0.05f);
+                Assert.Equal(0, Playing());
+            }
+            finally
+            {
+                drivingSound.SetValue(Player.Settings, null);
+            }
         }
 
         [Fact]

@@ -77,7 +77,12 @@ namespace Explorers.GameLogic.Runner
             {
                 this.GenerateLevelSegmentsAhead(GameSettings.MinPreLoadedSegments);
             }
-            // Created after the level exists, so the spawn coordinates fall on generated cells.
+            // Created after the level exists, so the spawn coordinates fall on generated cells. The
+            // controller of a run started without Reset is shut down first.
+            if (playerController != null)
+            {
+                playerController.ShutDown();
+            }
             playerController = new PlayerController(playerVehicle, GameSettings.Instance.PlayerVehicleSpawnCoordinates);
         }
 
@@ -166,12 +171,12 @@ namespace Explorers.GameLogic.Runner
         public Coordinates PositionToCoordinates(Vector3 agentPosition)
         {
             // The three axes round differently. x goes to the nearest cell and y floors, while z
-            // is shifted by half a cell and truncated, so a cell covers z from -0.5 to +0.5 cells
-            // around its centre. With a cell size of 2, z = 2.9 gives 3.9 / 2, which truncates to
+            // is shifted by half a cell and floored, so a cell covers z from -0.5 to +0.5 cells
+            // around its centre. With a cell size of 2, z = 2.9 gives 3.9 / 2, which floors to
             // 1.
             return new Coordinates(Mathf.RoundToInt(agentPosition.x / GameSettings.CellSize.x),
                                     Mathf.FloorToInt(agentPosition.y / GameSettings.CellSize.y),
-                                    (int)((agentPosition.z + GameSettings.CellSize.z / 2) / GameSettings.CellSize.z));
+                                    Mathf.FloorToInt((agentPosition.z + GameSettings.CellSize.z / 2) / GameSettings.CellSize.z));
         }
         #endregion
 

@@ -122,9 +122,12 @@ namespace Explorers.GameLogic.Runner.Agents
             if (Controller.VehicleStatus != VehicleStatus.None && !RunnerManager.Instance.IsPaused)
             {
                 animator.SetBool(animationHashDrive, true);
-                // Play runs on every step while driving and the result overwrites drivingSound, so
-                // only the last returned handle is stopped on pause or death.
-                drivingSound = AudioManager.Play(Controller.Settings.DrivingSound, transform);
+                // The sound starts once when driving starts, and its handle is stopped on pause or
+                // death.
+                if (drivingSound == null)
+                {
+                    drivingSound = AudioManager.Play(Controller.Settings.DrivingSound, transform);
+                }
                 MoveForward();
             }
             else

@@ -39,6 +39,9 @@ namespace Explorers.GameLogic.Runner.Agents
 
         int health;
 
+        // The timer of the running boost, stopped by a new boost and by pooling.
+        Coroutine boostTimer;
+
         public AbstractRunnerAgent Agent => agent;
         public int Health => health;
 
@@ -64,7 +67,7 @@ namespace Explorers.GameLogic.Runner.Agents
         {
             // Fires an exit event on the last known cell, and also on the cell now under the agent
             // if that cell is different.
-            if (lastCell != null)
+            if (agent != null && lastCell != null)
             {
                 lastCell.FireOnCellExit(this);
             }
@@ -77,7 +80,7 @@ namespace Explorers.GameLogic.Runner.Agents
                     currentCell.FireOnCellExit(this);
                 }
             }
-            else
+            else if (lastCell != null)
             {
                 lastCell.FireOnCellExit(this);
             }
@@ -87,12 +90,14 @@ namespace Explorers.GameLogic.Runner.Agents
         public virtual void Spawn(VehicleSettings asset, Coordinates spawnCoordinates = default(Coordinates), float cellOffset = 0.0f)
         {
             Settings = asset;
+            health = asset.Health;
 
             // The vehicle is placed at the spawn coordinates and moved cellOffset forward along z.
             vehicle = GameObjectPool.Instantiate(asset.Prefab, MonoBehaviourSingleton<RunnerAgentContainer>.Instance.transform, spawnCoordinates.ToVector3() + new Vector3(0, 0, cellOffset));
 
             agent = vehicle.GetComponent<AbstractRunnerAgent>();
             agent.Controller = this;
+            laneSwappingTarget = new Coordinates(RunnerManager.Instance.PositionToCoordinates(agent.cachedTransform.position).X, 0, 0);
             VehicleStatus = VehicleStatus.Driving;
         }
 
@@ -160,8 +165,12 @@ namespace Explorers.GameLogic.Runner.Agents
             agent.Boost();
 
             // When the timer ends, status goes back to Driving unless the vehicle fell or died
-            // meanwhile.
-            Coroutine.WaitForSeconds(GameSettings.BoostDuration, () =>
+            // meanwhile. The timer of a boost before a fall would else end this one.
+            if (boostTimer != null)
+            {
+                boostTimer.KillCoroutine();
+            }
+            boostTimer = Coroutine.WaitForSeconds(GameSettings.BoostDuration, () =>
             {
                 if (VehicleStatus == VehicleStatus.Boosting)
                 {
@@ -364,6 +373,10 @@ namespace Explorers.GameLogic.Runner.Agents
         /// </summary>
         public void OnReturnedToPool()
         {
+            if (boostTimer != null)
+            {
+                boostTimer.KillCoroutine();
+            }
             this.agent = null;
             this.VehicleStatus = VehicleStatus.None;
             this.asset = null;

@@ -243,7 +243,7 @@ namespace Explorers.GameLogic.Runner.Agents
             
             base.Death(onComplete);
 
-            if (spawnedAdjacentEffect != null)
+            if (spawnedAdjacentEffect != null && spawnedAdjacentEffect.Enemy == this)
             {
                 spawnedAdjacentEffect.CleanUp();
             }
@@ -278,14 +278,15 @@ namespace Explorers.GameLogic.Runner.Agents
             if (isAdjacent)
             {
                 // A new effect is spawned from the pool on every rising edge of adjacency. The
-                // previous one is only cleaned up on the falling edge.
+                // previous one is only cleaned up on the falling edge, and only while it is still
+                // this enemy's: an effect that ended itself may be back in the pool or another's.
                 AgentsAdjacentEffect SpawnedEffect = GameObjectPool.Instantiate(adjacentEffect.gameObject).GetComponent<AgentsAdjacentEffect>();
                 SpawnedEffect.Initialize(RunnerManager.Instance.PlayerController.PlayerAgent, this);
                 spawnedAdjacentEffect = SpawnedEffect;
             }
             else
             {
-                if (spawnedAdjacentEffect != null)
+                if (spawnedAdjacentEffect != null && spawnedAdjacentEffect.Enemy == this)
                 {
                     spawnedAdjacentEffect.CleanUp();
                 }

@@ -24,7 +24,7 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
         }
         
         /// <summary>
-        /// The agent always dies. The kill-instantly setting is not read here.
+        /// The agent dies, or takes 1 damage when kill-instantly is off.
         /// </summary>
         public override void OnCellEnter(AbstractRunnerController controller)
         {
@@ -32,7 +32,14 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
 
             if (AbstractCellBehaviour.CheckIdentity(controller, this))
             {
-                controller.Death();
+                if (killsInstantly)
+                {
+                    controller.Death();
+                }
+                else
+                {
+                    controller.ApplyDamage(1);
+                }
             }
         }
     }

@@ -30,8 +30,8 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
 			}
 			else
 			{
-				// The Animator is optional: a model without one just skips the Break trigger.
-				Animator animator = Cell.Model.GetComponent<Animator>();
+				// The model and its Animator are optional: without them the Break trigger is skipped.
+				Animator animator = Cell.Model ? Cell.Model.GetComponent<Animator>() : null;
 				if (animator)
 				{
 					animator.SetTrigger("Break");
@@ -45,7 +45,7 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
 
 			// Reset is triggered on cleanup so the model shows its unbroken state again if it is
 			// reused.
-			Animator animator = Cell.Model.GetComponent<Animator>();
+			Animator animator = Cell.Model ? Cell.Model.GetComponent<Animator>() : null;
 			if(animator)
 			{
 				animator.SetTrigger("Reset");
