@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using elbeRo.Database;
 using elbeRo.EventSystems;
 using elbeRo.GameObjectStateMachine;
@@ -226,19 +225,11 @@ namespace Explorers.Tests
             Assert.Empty(Player.Record.Collectibles);
 
             Player.AddCollectible(Coins(5, true));
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(log);
-            try
+            Assert.DoesNotContain("Error", GameHarness.Logged(() =>
             {
                 Tap("Collectible(Clone)");
                 GameHarness.Frames(3.5f);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.DoesNotContain("Error", log.ToString());
+            }));
             Assert.Equal(60, Player.Record.Credits[Currency.Coins]);
         }
     }
