@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using Explorers.GameLogic.Player;
 using UnityEngine;
 using UnityEngine.UI;
-using CameraController = elbeRo.Singleton.MonoBehaviourSingleton<Explorers.Camera.CameraController>;
+using CameraController = Explorers.Camera.CameraController;
 using elbeRo.Singleton;
 using elbeRo.Localization;
 
