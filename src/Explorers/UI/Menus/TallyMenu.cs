@@ -176,16 +176,15 @@ namespace Explorers.UI.Menus
             textField.scoreField.text = score.ToString();
         }
 
-        private IEnumerator AnimateTotalScoreModifier(int cachedTotalScore)
+        private IEnumerator AnimateTotalScoreModifier(int unmodifiedTotalScore)
         {
             float delta = 0;
             totalModifier.text = BaseUpgradeManager.Instance.TotalScoreModifierText;
 
             while (delta < animationDuration)
             {
-                // The parameter hides the field of the same name; counts from the unmodified sum
-                // up to the modified total.
-                totalScore.text = ((int)Mathf.Lerp(cachedTotalScore, RunnerManager.Instance.ScoreModule.ModifiedTotalScore, delta / animationDuration)).ToString();
+                // Counts from the unmodified sum up to the modified total.
+                totalScore.text = ((int)Mathf.Lerp(unmodifiedTotalScore, RunnerManager.Instance.ScoreModule.ModifiedTotalScore, delta / animationDuration)).ToString();
                 yield return new WaitForEndOfFrame();
                 delta += Time.deltaTime;
             }
