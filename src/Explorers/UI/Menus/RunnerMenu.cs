@@ -112,7 +112,7 @@ namespace Explorers.UI.Menus
             EventSystem.Instance.RemoveListener<QuestSucceeded>(HandleQuestSucceeded);
 
             // Dropping the reference does not return the display to the pool; the display returns
-            // itself after its tween-out.
+            // itself when the menu is deactivated, or after its tween-out once its quest succeeded.
             CurrencyDialog.Instance.Hide();
             questDisplayInstance = null;
             ObjectPoolManager.ReturnObject(heartsRenderer);
