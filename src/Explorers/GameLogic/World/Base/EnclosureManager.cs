@@ -77,7 +77,7 @@ namespace Explorers.GameLogic.World.Base
             {
                 if (enclosureControllers[i].DinosaurType == dinosaurType)
                 {
-                    enclosure = (EnclosureController)enclosureControllers[i];
+                    enclosure = enclosureControllers[i];
                     return true;
                 }
             }
@@ -104,7 +104,7 @@ namespace Explorers.GameLogic.World.Base
             enclosureControllers.CopyTo(controllers, 0);
             for (int i = 0; i < count; ++i)
             {
-                callback((EnclosureController)controllers[i]);
+                callback(controllers[i]);
             }
         }
     }

@@ -18,9 +18,9 @@ namespace Explorers.GameLogic.Dinosaurs.StateMachine.Actions
         {
             get
             {
-                // The bool cast uses Unity's destroyed check, so a destroyed component is fetched
-                // again instead of being returned.
-                if (!(bool)cachedAgent)
+                // The bool conversion uses Unity's destroyed check, so a destroyed component is
+                // fetched again instead of being returned.
+                if (!cachedAgent)
                 {
                     cachedAgent = Runtime.GameObject.GetComponent<DinosaurAgent>();
                 }
@@ -33,7 +33,7 @@ namespace Explorers.GameLogic.Dinosaurs.StateMachine.Actions
         {
             get
             {
-                if (!(bool)cachedNavMeshAgent)
+                if (!cachedNavMeshAgent)
                 {
                     cachedNavMeshAgent = Runtime.GameObject.GetComponent<NavMeshAgent>();
                 }
