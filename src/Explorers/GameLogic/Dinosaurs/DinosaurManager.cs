@@ -96,14 +96,11 @@ namespace Explorers.GameLogic.Dinosaurs
             // snapped to the nearest navmesh point within 1000 units.
             NavMesh.SamplePosition(enclosure.transform.TransformPoint(position), out var hit, 1000f, NavMesh.AllAreas);
 
-            DinosaurRecord record = dinosaurRecord;
             Vector3? worldPosition = hit.position;
             // The spawnpoint rotation is relative to the enclosure, so the enclosure rotation is
             // applied first.
             Quaternion? worldRotation = enclosure.transform.rotation * spawnpoint.rotation;
-            var controller = SpawnDinosaur(record, false, null, worldPosition, worldRotation);
-
-            return controller;
+            return SpawnDinosaur(dinosaurRecord, false, null, worldPosition, worldRotation);
         }
 
         /// <summary>
