@@ -40,15 +40,15 @@ namespace Explorers.GameLogic.BaseUpgrades
         /// Returns the existing record or adds a new one, so asking about an asset that has never
         /// been seen adds it to the database.
         /// </summary>
-        public BaseUpgradeSettingsRecord LoadOrCreate(BaseUpgradeSettings BaseUpgradeSettings)
+        public BaseUpgradeSettingsRecord LoadOrCreate(BaseUpgradeSettings baseUpgradeSettings)
         {
             BaseUpgradeSettingsRecord record = null;
-            if (TryGetByBaseUpgradeSettings(BaseUpgradeSettings, out record))
+            if (TryGetByBaseUpgradeSettings(baseUpgradeSettings, out record))
             {
                 return record;
             }
 
-            record = new BaseUpgradeSettingsRecord(BaseUpgradeSettings);
+            record = new BaseUpgradeSettingsRecord(baseUpgradeSettings);
             Add(record);
 
             return record;
@@ -58,16 +58,16 @@ namespace Explorers.GameLogic.BaseUpgrades
         /// Linear search by asset reference. Records whose asset no longer resolves are logged and
         /// skipped, not removed.
         /// </summary>
-        private bool TryGetByBaseUpgradeSettings(BaseUpgradeSettings BaseUpgradeSetting, out BaseUpgradeSettingsRecord BaseUpgradeSettingsRecord)
+        private bool TryGetByBaseUpgradeSettings(BaseUpgradeSettings baseUpgradeSetting, out BaseUpgradeSettingsRecord baseUpgradeSettingsRecord)
         {
-            BaseUpgradeSettingsRecord = null;
+            baseUpgradeSettingsRecord = null;
             foreach (BaseUpgradeSettingsRecord record in this)
             {
                 if (record.Settings)
                 {
-                    if (record.Settings == BaseUpgradeSetting)
+                    if (record.Settings == baseUpgradeSetting)
                     {
-                        BaseUpgradeSettingsRecord = record;
+                        baseUpgradeSettingsRecord = record;
                         return true;
                     }
                 }

@@ -41,22 +41,22 @@ namespace Explorers.GameLogic.Dinosaurs
         /// Lets a controller be tested directly in a condition as a null check, e.g. if
         /// (controller).
         /// </summary>
-        public static implicit operator bool(DinosaurController obj)
+        public static implicit operator bool(DinosaurController controller)
         {
-            return obj != null;
+            return controller != null;
         }
 
-        public static bool operator true(DinosaurController obj)
+        public static bool operator true(DinosaurController controller)
         {
-            return obj != null;
+            return controller != null;
         }
 
         /// <summary>
         /// Pairs with operator true so &amp;&amp; and || short-circuit on a null controller.
         /// </summary>
-        public static bool operator false(DinosaurController obj)
+        public static bool operator false(DinosaurController controller)
         {
-            return obj == null;
+            return controller == null;
         }
 
         public void TriggerAnimation(string trigger, int index = -1)

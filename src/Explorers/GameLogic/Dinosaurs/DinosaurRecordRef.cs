@@ -32,9 +32,9 @@ namespace Explorers.GameLogic.Dinosaurs
             return LocalPlayer.Instance.Record.Dinosaurs.GetByGUID(guid);
         }
 
-        public static implicit operator DinosaurRecordRef(DinosaurRecord agent)
+        public static implicit operator DinosaurRecordRef(DinosaurRecord record)
         {
-            return new DinosaurRecordRef(agent);
+            return new DinosaurRecordRef(record);
         }
 
         public static implicit operator DinosaurRecord(DinosaurRecordRef reference)

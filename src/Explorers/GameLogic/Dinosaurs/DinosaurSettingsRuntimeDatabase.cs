@@ -33,17 +33,17 @@ namespace Explorers.GameLogic.Dinosaurs
         /// </summary>	
         public DinosaurSettingsRecord LoadOrCreate(DinosaurSettings dinosaurSettings)
         {
-            DinosaurSettingsRecord dinosaurRecord = null;
+            DinosaurSettingsRecord dinosaurSettingsRecord = null;
 
-            if (TryGetByDinosaurSettings(dinosaurSettings, out dinosaurRecord))
+            if (TryGetByDinosaurSettings(dinosaurSettings, out dinosaurSettingsRecord))
             {
-                return dinosaurRecord;
+                return dinosaurSettingsRecord;
             }
 
-            dinosaurRecord = new DinosaurSettingsRecord(dinosaurSettings);
-            Add(dinosaurRecord);
+            dinosaurSettingsRecord = new DinosaurSettingsRecord(dinosaurSettings);
+            Add(dinosaurSettingsRecord);
 
-            return dinosaurRecord;
+            return dinosaurSettingsRecord;
         }
 
         /// <summary>

@@ -97,8 +97,8 @@ namespace Explorers.GameLogic.Dinosaurs
                     {
                         // The effect is parented to the foot and moved to its origin, so the dust
                         // appears at the foot.
-                        GameObject particleParticleEffect = GameObjectPool.Instantiate(effectMappings[i].particleEffect, parent);
-                        particleParticleEffect.transform.localPosition = Vector3.zero;
+                        GameObject particleEffect = GameObjectPool.Instantiate(effectMappings[i].particleEffect, parent);
+                        particleEffect.transform.localPosition = Vector3.zero;
                     }
 
                     break;
