@@ -42,21 +42,21 @@ namespace Explorers.ShowRoom
 
 		private IEnumerator Move(CameraPoint cameraPoint, float time, Action onComplete)
 		{
-			float deltaTime = 0;
+			float elapsedTime = 0;
 
 			Vector3 startPosition = transform.position;
 			Quaternion startRotation = transform.rotation;
 
 			// When time is zero or less the loop is skipped and the camera snaps straight to the
 			// target.
-			while (deltaTime < time)
+			while (elapsedTime < time)
 			{
-				transform.position = Vector3.Lerp(startPosition, cameraPoint.transform.position, deltaTime / time);
-				transform.rotation = Quaternion.Lerp(startRotation, cameraPoint.transform.rotation, deltaTime / time);
+				transform.position = Vector3.Lerp(startPosition, cameraPoint.transform.position, elapsedTime / time);
+				transform.rotation = Quaternion.Lerp(startRotation, cameraPoint.transform.rotation, elapsedTime / time);
 
 				yield return new WaitForEndOfFrame();
 
-				deltaTime += Time.deltaTime;
+				elapsedTime += Time.deltaTime;
 			}
 
 			// Sets the exact end pose, because the last lerp step stops short of t = 1.

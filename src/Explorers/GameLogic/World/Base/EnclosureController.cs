@@ -139,7 +139,7 @@ namespace Explorers.GameLogic.World.Base
 			{
 				// Starts from every spawnpoint of the pen, then drops each one a dinosaur record
 				// already holds, so what remains is free.
-				Enclosure.FindAll(cachedList, (enclosure) => { return true; });
+				Enclosure.FindAll(cachedList, (spawnpoint) => { return true; });
 
 				for (int i = 0; i < Record.NumDinosaurs; i++)
 				{
