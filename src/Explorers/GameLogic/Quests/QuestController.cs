@@ -50,19 +50,19 @@ namespace Explorers.GameLogic.Quests
 		/// Reference-only null test, so "if (controller)" reads like the Unity object checks used
 		/// here.
 		/// </summary>
-		public static implicit operator bool(QuestController obj)
+		public static implicit operator bool(QuestController controller)
 		{
-			return !ReferenceEquals(obj, null);
+			return !ReferenceEquals(controller, null);
 		}
 
-		public static bool operator true(QuestController obj)
+		public static bool operator true(QuestController controller)
 		{
-			return !ReferenceEquals(obj, null);
+			return !ReferenceEquals(controller, null);
 		}
 
-		public static bool operator false(QuestController obj)
+		public static bool operator false(QuestController controller)
 		{
-			return ReferenceEquals(obj, null);
+			return ReferenceEquals(controller, null);
 		}
 
 		public void Dispose()

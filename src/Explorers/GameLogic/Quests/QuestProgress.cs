@@ -31,9 +31,9 @@ namespace Explorers.GameLogic.Quests
 		public bool TryGetValue<T>(string key, out T value)
 		{
 			value = default(T);
-			if (parameters.TryGetValue(key, out object v))
+			if (parameters.TryGetValue(key, out object parameter))
 			{
-				value = (T)v;
+				value = (T)parameter;
 				return true;
 			}
 

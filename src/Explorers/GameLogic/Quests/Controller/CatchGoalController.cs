@@ -12,14 +12,14 @@ namespace Explorers.GameLogic.Quests.Controller {
 		/// Only events that pass the goal-type check go on to the creature test.
 		/// </summary>
 		public override bool CheckProgressEvent(QuestProgress progress) {
-			bool flag = base.CheckProgressEvent(progress);
-			if (flag) {
+			bool matches = base.CheckProgressEvent(progress);
+			if (matches) {
 				progress.TryGetValue("dinosaurSettings", out Dinosaurs.DinosaurSettings settings);
 				// The creature types are bit flags, so sharing any one bit is enough. For example,
 				// goal 0b011 and event 0b010 match.
-				flag &= (questGoal.DinosaurType & settings.Type) != 0;
+				matches &= (questGoal.DinosaurType & settings.Type) != 0;
 			}
-			return flag;
+			return matches;
 		}
 	}
 }

@@ -9,14 +9,14 @@ namespace Explorers.GameLogic.Quests.Controller {
 		/// Only events that pass the goal-type check go on to the currency comparison.
 		/// </summary>
 		public override bool CheckProgressEvent(QuestProgress progress) {
-			bool flag = base.CheckProgressEvent(progress);
-			if (flag) {
+			bool matches = base.CheckProgressEvent(progress);
+			if (matches) {
 				// The TryGetValue result is ignored. If the key is absent, the comparison uses the
 				// default currency value.
 				progress.TryGetValue("currencyType", out Player.Currency currencyType);
-				flag &= questGoal.Currency == currencyType;
+				matches &= questGoal.Currency == currencyType;
 			}
-			return flag;
+			return matches;
 		}
 	}
 }
