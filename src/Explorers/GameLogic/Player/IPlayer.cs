@@ -54,7 +54,7 @@ namespace Explorers.GameLogic.Player
 		/// <summary>
 		/// Takes zero or more dinosaurs in one call.
 		/// </summary>
-		void UnlockDinosaurs(params DinosaurSettings[] dinossaurs);
+		void UnlockDinosaurs(params DinosaurSettings[] dinosaurs);
 
 		void UnlockFacts(params FactSettings[] facts);
 

@@ -292,9 +292,9 @@ namespace Explorers.GameLogic.Player
 		/// <summary>
 		/// Unlocks each species and gives the player a dinosaur of it.
 		/// </summary>
-		public void UnlockDinosaurs(params DinosaurSettings[] dinossaurs)
+		public void UnlockDinosaurs(params DinosaurSettings[] dinosaurs)
 		{
-			foreach (DinosaurSettings settings in dinossaurs)
+			foreach (DinosaurSettings settings in dinosaurs)
 			{
 				Record.DinosaurSettingsRuntimeDatabase.LoadOrCreate(settings).Unlocked = true;
 				AddDinosaur(Record.Dinosaurs.LoadOrCreate(settings));
