@@ -29,13 +29,13 @@ namespace Explorers.Extensions {
             }
         }
 
-        public static void SetInteractableExcluding(this IWindow window, bool interactable, GameObject exclcuding) {
+        public static void SetInteractableExcluding(this IWindow window, bool interactable, GameObject excluding) {
             UGUIEventListener[] listeners = (window as MonoBehaviour).GetComponentsInChildren<UGUIEventListener>();
 
             foreach (UGUIEventListener listener in listeners) {
                 // Only a listener on exactly the excluded object is skipped. Listeners on its
                 // children still change.
-                if (listener.gameObject != exclcuding) {
+                if (listener.gameObject != excluding) {
                     listener.Interactable = interactable;
                 }
             }

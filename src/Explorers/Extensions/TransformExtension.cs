@@ -20,15 +20,15 @@ namespace Explorers.Extensions {
         private static Dictionary<Transform, GoTween> activeWobbleTweens = new Dictionary<Transform, GoTween>();
         private static Dictionary<Transform, GoTween> activeShakeTweens = new Dictionary<Transform, GoTween>();
 
-        public static Coroutine WobbleLoop(this Transform transform, Vector3 strength, float time = 2f, MinMaxFloat? randomFreqency = null) {
-            Coroutine coroutine = Coroutine.Create(WobbleLoopInternal(transform, strength, time, randomFreqency ?? defaultFrequency), true, null);
+        public static Coroutine WobbleLoop(this Transform transform, Vector3 strength, float time = 2f, MinMaxFloat? randomFrequency = null) {
+            Coroutine coroutine = Coroutine.Create(WobbleLoopInternal(transform, strength, time, randomFrequency ?? defaultFrequency), true, null);
             // When the coroutine finishes or is killed, the current tween is rewound and dropped.
             coroutine.OnJobComplete += (bool wasKilled) => StopWobbleLoop(transform);
             return coroutine;
         }
 
-        public static Coroutine ShakeLoop(this Transform transform, Vector3 strength, float time = 2f, GoShakeType shakeType = GoShakeType.Eulers, MinMaxFloat? randomFreqency = null) {
-            Coroutine coroutine = Coroutine.Create(ShakeLoopInternal(transform, strength, time, shakeType, randomFreqency ?? defaultFrequency), true, null);
+        public static Coroutine ShakeLoop(this Transform transform, Vector3 strength, float time = 2f, GoShakeType shakeType = GoShakeType.Eulers, MinMaxFloat? randomFrequency = null) {
+            Coroutine coroutine = Coroutine.Create(ShakeLoopInternal(transform, strength, time, shakeType, randomFrequency ?? defaultFrequency), true, null);
             coroutine.OnJobComplete += (bool wasKilled) => StopShakeLoop(transform);
             return coroutine;
         }
@@ -57,7 +57,7 @@ namespace Explorers.Extensions {
             }
         }
 
-        private static IEnumerator WobbleLoopInternal(Transform transform, Vector3 strength, float time, MinMaxFloat randomFreqency) {
+        private static IEnumerator WobbleLoopInternal(Transform transform, Vector3 strength, float time, MinMaxFloat randomFrequency) {
             // Any earlier wobble on the same transform is stopped first, so two loops never fight
             // over one entry.
             StopWobbleLoop(transform);
@@ -77,7 +77,7 @@ namespace Explorers.Extensions {
                 GoTweenConfig tweenConfig = new GoTweenConfig();
                 // The default range is 2 to 5 seconds of delay. With time 2, each cycle lasts
                 // about 4 to 7 seconds.
-                tweenConfig.setDelay(randomFreqency.RandomRange());
+                tweenConfig.setDelay(randomFrequency.RandomRange());
                 tweenConfig.setEaseType(GoEaseType.Punch);
                 // The scale punch is relative, so it works from whatever scale the transform
                 // already has.
@@ -90,7 +90,7 @@ namespace Explorers.Extensions {
             }
         }
 
-        private static IEnumerator ShakeLoopInternal(Transform transform, Vector3 strength, float time, GoShakeType shakeType, MinMaxFloat randomFreqency) {
+        private static IEnumerator ShakeLoopInternal(Transform transform, Vector3 strength, float time, GoShakeType shakeType, MinMaxFloat randomFrequency) {
             StopShakeLoop(transform);
 
             bool tweening = false;
@@ -104,7 +104,7 @@ namespace Explorers.Extensions {
                 tweening = true;
 
                 GoTweenConfig tweenConfig = new GoTweenConfig();
-                tweenConfig.setDelay(randomFreqency.RandomRange());
+                tweenConfig.setDelay(randomFrequency.RandomRange());
                 tweenConfig.setEaseType(GoEaseType.Punch);
 
                 tweenConfig.shake(strength, shakeType, 1, false); 
