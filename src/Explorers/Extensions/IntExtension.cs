@@ -6,9 +6,9 @@ namespace Explorers.Extensions {
         /// With no culture given, the culture comes from the localized "CultureInfo" entry, so
         /// number formatting follows the current language.
         /// </summary>
-        public static string ToCredits(this int i, string cultureString = null) {
+        public static string ToCredits(this int credits, string cultureString = null) {
             cultureString = cultureString ?? Localizer.Get("CultureInfo", null);
-            return elbeRo.Extensions.IntExtension.IntToStringCulture(i, cultureString);
+            return elbeRo.Extensions.IntExtension.IntToStringCulture(credits, cultureString);
         }
     }
 }
