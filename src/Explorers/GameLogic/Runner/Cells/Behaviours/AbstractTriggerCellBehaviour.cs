@@ -55,7 +55,7 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
                     triggerCells.Add(RunnerManager.Instance.GetCell(this.Cell.Coordinates + triggerOffset));
                 }
 
-                if ((object)triggerCells != null)
+                if (triggerCells != null)
                 {
                     for (int i = 0; i < triggerCells.Count; i++)
                     {
@@ -83,7 +83,7 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
         private void OnDestroy()
         {
             // Unsubscribes from every watched cell, so destroyed behaviours are not called again.
-            if ((object)triggerCells != null)
+            if (triggerCells != null)
             {
                 for (int i = 0; i < triggerCells.Count; i++)
                 {
