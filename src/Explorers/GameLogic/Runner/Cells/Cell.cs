@@ -54,8 +54,7 @@ namespace Explorers.GameLogic.Runner.Cells
 		/// </summary>
 		private void DestroyAllBehaviours()
 		{
-			int lenghth = behaviours.Count;
-			int i = lenghth;
+			int i = behaviours.Count;
 			while (--i >= 0)
 			{
 				var behaviour = behaviours[i];
@@ -108,8 +107,7 @@ namespace Explorers.GameLogic.Runner.Cells
 		{
 			// Fraction 0..1 through the current cell along Z, with 0 at the cell's back edge; with
 			// CellSize.z 4, z 1 gives (1+2)%4/4 = 0.75. Negative z yields negative results from %.
-			float progress = ((position.z + GameSettings.CellSize.z / 2) % GameSettings.CellSize.z) / GameSettings.CellSize.z;
-			return progress;
+			return ((position.z + GameSettings.CellSize.z / 2) % GameSettings.CellSize.z) / GameSettings.CellSize.z;
 		}
 
 		public T GetBehaviour<T>() where T : AbstractCellBehaviour
