@@ -112,7 +112,7 @@ namespace Explorers.GameLogic.Runner.Cells
 
 		public T GetBehaviour<T>() where T : AbstractCellBehaviour
 		{
-			for (int i = behaviours.Count, j = 0; j < i; j++)
+			for (int count = behaviours.Count, j = 0; j < count; j++)
 			{
 				AbstractCellBehaviour behaviour = behaviours[j];
 
@@ -128,7 +128,7 @@ namespace Explorers.GameLogic.Runner.Cells
 
 		public AbstractCellBehaviour GetBehaviour(Type type)
 		{
-			for (int i = behaviours.Count, j = 0; j < i; j++)
+			for (int count = behaviours.Count, j = 0; j < count; j++)
 			{
 				AbstractCellBehaviour behaviour = behaviours[j];
 				if (behaviour && type.IsAssignableFrom(behaviour.GetType()))
@@ -141,7 +141,7 @@ namespace Explorers.GameLogic.Runner.Cells
 
 		public void GetBehaviours<T>(IList<T> results) where T : AbstractCellBehaviour
 		{
-			for (int i = behaviours.Count, j = 0; j < i; j++)
+			for (int count = behaviours.Count, j = 0; j < count; j++)
 			{
 				AbstractCellBehaviour behaviour = behaviours[j];
 				if (behaviour && behaviour is T)
@@ -153,7 +153,7 @@ namespace Explorers.GameLogic.Runner.Cells
 
 		public void GetBehaviours(IList<AbstractCellBehaviour> results, Type type)
 		{
-			for (int i = behaviours.Count, j = 0; j < i; j++)
+			for (int count = behaviours.Count, j = 0; j < count; j++)
 			{
 				AbstractCellBehaviour behaviour = behaviours[j];
 				if (behaviour && type.IsAssignableFrom(behaviour.GetType()))
