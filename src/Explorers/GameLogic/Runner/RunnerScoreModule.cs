@@ -311,11 +311,11 @@ namespace Explorers.GameLogic.Runner
             }
         }
 
-        private bool TryGetQuestRecordByQuestSettings(QuestSettings questSettings, out QuestController questRecord)
+        private bool TryGetQuestControllerByQuestSettings(QuestSettings questSettings, out QuestController questController)
         {
             // Returns false when no finished quest uses these settings.
-            questRecord = finishedQuests.FirstOrDefault(controller => questSettings == controller.Record.Settings);
-            return questRecord;
+            questController = finishedQuests.FirstOrDefault(controller => questSettings == controller.Record.Settings);
+            return questController;
         }
 
         /// <summary>

@@ -92,8 +92,8 @@ namespace Explorers.GameLogic.Runner
             var randomList = new WeightedRandomList<WeightedBiome>(biomes);
             // The pick is weighted by each biome's RandomWeight; if nothing is returned, the
             // result is null instead of throwing.
-            var models = randomList.GetItem(Random.value);
-            return models != null ? models.Model : null;
+            var biome = randomList.GetItem(Random.value);
+            return biome != null ? biome.Model : null;
         }
 
         /// <summary>

@@ -54,8 +54,8 @@ namespace Explorers.GameLogic.Runner.Agents
         public override void MoveForward()
         {
             // check if crossed meter to keep track of distance if not
-            float newTime = this.cachedTransform.position.z + GameSettings.Instance.RunnerSpeed;
-            if (newTime % 1 < this.cachedTransform.position.z % 1)
+            float nextZ = this.cachedTransform.position.z + GameSettings.Instance.RunnerSpeed;
+            if (nextZ % 1 < this.cachedTransform.position.z % 1)
             {
                 RunnerManager.Instance.ScoreModule.TrackDistance(1);
             }
