@@ -1,6 +1,6 @@
 using Explorers.Camera;
 using UnityEngine;
-using AssetVerifier = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
+using VerifyNotNull = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
 
 namespace Explorers.GameLogic.Runner.Agents
 {
@@ -10,7 +10,7 @@ namespace Explorers.GameLogic.Runner.Agents
     [AddComponentMenu("Explorers/GameLogic/Runner/Agents/Player Agent")]
     public class PlayerAgent : AbstractRunnerAgent
     {
-        [SerializeField, AssetVerifier] private Transform cameraAttachment;
+        [SerializeField, VerifyNotNull] private Transform cameraAttachment;
 
         [Header("FoV Settings")]
         [SerializeField] private float defaultFov = 60;

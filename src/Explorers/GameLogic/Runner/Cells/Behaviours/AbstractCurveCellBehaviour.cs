@@ -1,11 +1,11 @@
-using AssetVerifier = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
+using VerifyNotNull = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
 using UnityEngine;
 
 namespace Explorers.GameLogic.Runner.Cells.Behaviours
 {
     public abstract class AbstractCurveCellBehaviour : AbstractCellBehaviour
     {
-        [SerializeField, AssetVerifier]
+        [SerializeField, VerifyNotNull]
         private AnimationCurve curve;
 
         [SerializeField]
