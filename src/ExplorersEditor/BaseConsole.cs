@@ -29,9 +29,7 @@ namespace ExplorersEditor {
                 using (new GUILayout.HorizontalScope(GUILayout.Width(200f))) {
                     if (GUILayout.Button("Upgrade Base")) {
 
-                        BaseUpgradeManager manager = BaseUpgradeManager.Instance;
-
-                        manager.UpgradeBase();
+                        BaseUpgradeManager.Instance.UpgradeBase();
                     }
                 }
 

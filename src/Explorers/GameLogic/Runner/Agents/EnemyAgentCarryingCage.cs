@@ -136,9 +136,7 @@ namespace Explorers.GameLogic.Runner.Agents
             // up to 1.25 cells away, which lets a neighbouring lane count as adjacent.
             bool yIsAdjacent = Mathf.Abs(RunnerManager.Instance.PlayerController.PlayerAgent.cachedTransform.position.y - this.cachedTransform.position.y) <= 0.1f;
             bool xIsAdjacent = Mathf.Abs(agentPosition.x - this.cachedTransform.position.x) <= GameSettings.CellSize.x * 1.25f;
-            bool adjacent = yIsAdjacent && xIsAdjacent;
-
-            IsPlayerAgentAdjacent = adjacent;
+            IsPlayerAgentAdjacent = yIsAdjacent && xIsAdjacent;
         }
 
         public override void HandleClickEvent(PointerEventData eventData)
