@@ -5,7 +5,7 @@ using VerifyNotNull = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
 namespace Explorers.GameLogic.Runner.Agents
 {
     /// <summary>
-    /// ArtefactAgent specific to PlayerVehicles.
+    /// AbstractRunnerAgent specific to PlayerVehicles.
     /// </summary>
     [AddComponentMenu("Explorers/GameLogic/Runner/Agents/Player Agent")]
     public class PlayerAgent : AbstractRunnerAgent
@@ -40,7 +40,7 @@ namespace Explorers.GameLogic.Runner.Agents
 
         /// <param name="eventData">Pointer information related to and event sent from the InputSystem.</param>
         /// <remarks>
-        /// Overriding this method to define an empty body will prevent click events from being broadcast by ArtefactAgents when clicked on.
+        /// Overriding this method to define an empty body will prevent click events from being broadcast by PlayerAgents when clicked on.
         /// </remarks>
         public override void HandleClickEvent(UnityEngine.EventSystems.PointerEventData eventData)
         {
