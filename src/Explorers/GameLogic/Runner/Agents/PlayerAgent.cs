@@ -1,16 +1,16 @@
 using Explorers.Camera;
 using UnityEngine;
-using AssetVerifier = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
+using VerifyNotNull = elbeRo.AssetVerifier.Attributes.VerifyNotNullAttribute;
 
 namespace Explorers.GameLogic.Runner.Agents
 {
     /// <summary>
-    /// ArtefactAgent specific to PlayerVehicles.
+    /// AbstractRunnerAgent specific to PlayerVehicles.
     /// </summary>
     [AddComponentMenu("Explorers/GameLogic/Runner/Agents/Player Agent")]
     public class PlayerAgent : AbstractRunnerAgent
     {
-        [SerializeField, AssetVerifier] private Transform cameraAttachment;
+        [SerializeField, VerifyNotNull] private Transform cameraAttachment;
 
         [Header("FoV Settings")]
         [SerializeField] private float defaultFov = 60;
@@ -40,7 +40,7 @@ namespace Explorers.GameLogic.Runner.Agents
 
         /// <param name="eventData">Pointer information related to and event sent from the InputSystem.</param>
         /// <remarks>
-        /// Overriding this method to define an empty body will prevent click events from being broadcast by ArtefactAgents when clicked on.
+        /// Overriding this method to define an empty body will prevent click events from being broadcast by PlayerAgents when clicked on.
         /// </remarks>
         public override void HandleClickEvent(UnityEngine.EventSystems.PointerEventData eventData)
         {
@@ -54,8 +54,8 @@ namespace Explorers.GameLogic.Runner.Agents
         public override void MoveForward()
         {
             // check if crossed meter to keep track of distance if not
-            float newTime = this.cachedTransform.position.z + GameSettings.Instance.RunnerSpeed;
-            if (newTime % 1 < this.cachedTransform.position.z % 1)
+            float nextZ = this.cachedTransform.position.z + GameSettings.Instance.RunnerSpeed;
+            if (nextZ % 1 < this.cachedTransform.position.z % 1)
             {
                 RunnerManager.Instance.ScoreModule.TrackDistance(1);
             }
