@@ -56,7 +56,7 @@ namespace elbeRo.Graphs
         /// <summary>
         /// Appends into the given list, which the caller owns.
         /// </summary>
-        void GetGraphTransitions(IList<ITransition> transitions, IGraph sourcGraph);
+        void GetGraphTransitions(IList<ITransition> transitions, IGraph sourceGraph);
 
         /// <summary>
         /// Copies use HideAndDontSave by default: hidden in the hierarchy and not saved with the
