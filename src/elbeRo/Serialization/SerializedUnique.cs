@@ -27,9 +27,9 @@ namespace elbeRo.Serialization
 		/// <summary>
 		/// True for an existing record, so records can be tested with if (record).
 		/// </summary>
-		public static implicit operator bool(SerializedUnique obj)
+		public static implicit operator bool(SerializedUnique record)
 		{
-			return !ReferenceEquals(obj, null);
+			return !ReferenceEquals(record, null);
 		}
 	}
 
