@@ -71,7 +71,7 @@ namespace Explorers.GameLogic.Quests
 		/// </summary>
 		public AbstractQuestGoal GetGoal(Type type)
 		{
-			for (int i = Goals.Count, t = 0; t < i; t++)
+			for (int count = Goals.Count, t = 0; t < count; t++)
 			{
 				AbstractQuestGoal goal = Goals[t];
 				if (goal && type.IsAssignableFrom(goal.GetType()))
@@ -88,7 +88,7 @@ namespace Explorers.GameLogic.Quests
 		/// </summary>
 		public T GetGoal<T>() where T : AbstractQuestGoal
 		{
-			for (int i = Goals.Count, t = 0; t < i; t++)
+			for (int count = Goals.Count, t = 0; t < count; t++)
 			{
 				AbstractQuestGoal goal = Goals[t];
 				if (goal && typeof(T).IsAssignableFrom(goal.GetType()))
@@ -105,7 +105,7 @@ namespace Explorers.GameLogic.Quests
 		/// </summary>
 		public void GetGoals(IList<AbstractQuestGoal> results, Type type)
 		{
-			for (int i = Goals.Count, t = 0; t < i; t++)
+			for (int count = Goals.Count, t = 0; t < count; t++)
 			{
 				AbstractQuestGoal goal = Goals[t];
 				if (goal && type.IsAssignableFrom(goal.GetType()))
@@ -125,7 +125,7 @@ namespace Explorers.GameLogic.Quests
 		/// </summary>
 		public void GetGoals<T>(IList<T> results) where T : AbstractQuestGoal
 		{
-			for (int i = Goals.Count, t = 0; t < i; t++)
+			for (int count = Goals.Count, t = 0; t < count; t++)
 			{
 				AbstractQuestGoal goal = Goals[t];
 				if (goal && typeof(T).IsAssignableFrom(goal.GetType()))
@@ -141,7 +141,7 @@ namespace Explorers.GameLogic.Quests
 		public bool TryGetQuestGoal(string id, out AbstractQuestGoal goal)
 		{
 			goal = null;
-			for (int i = goals.Count, t = 0; t < i; t++)
+			for (int count = goals.Count, t = 0; t < count; t++)
 			{
 				if (Goals[t].Id == id)
 				{
@@ -159,7 +159,7 @@ namespace Explorers.GameLogic.Quests
 		public bool GetIsValid()
 		{
 			bool allGoalsAreValid = true;
-			for (int i = goals.Count, t = 0; t < i; t++)
+			for (int count = goals.Count, t = 0; t < count; t++)
 			{
 				allGoalsAreValid &= goals[t].GetIsValid();
 			}

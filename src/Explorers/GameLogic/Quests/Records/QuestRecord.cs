@@ -103,7 +103,7 @@ namespace Explorers.GameLogic.Quests.Records
 		{
 			string value = Localizer.Get(locaID, null);
 			
-			for (int i = Settings.Tokens.Count, t = 0; t < i; t++)
+			for (int count = Settings.Tokens.Count, t = 0; t < count; t++)
 			{
 				AbstractToken token = Settings.Tokens[t];
 				if (token != null)
