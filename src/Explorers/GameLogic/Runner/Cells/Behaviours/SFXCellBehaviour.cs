@@ -16,7 +16,7 @@ namespace Explorers.GameLogic.Runner.Cells.Behaviours
 		/// </summary>
 		protected override void HandleEvent(AbstractRunnerController controller = null)
 		{
-			AudioManager.Play(effect, (Transform)null);
+			AudioManager.Play(effect, null);
 		}
 	}
 }
